@@ -77,34 +77,6 @@ namespace BriroTor
 	#region Crowdsourcing
 	#region Data structures
 	#region Handwritten data structures
-	/// <summary>
-	/// Public fields with no constructor: Name and FoldedName start null and both coordinates start
-	/// at 0.0 until assigned.
-	/// </summary>
-	public class FieldAssistantAsset
-	{
-		public string Name;
-		public string FoldedName;
-		public double LongitudeDegrees;
-		public double LatitudeDegrees;
-	};
-
-	public class FieldAssistantRef
-	{
-		public int DocIndex;
-		public int PageNumber;
-	};
-
-	/// <summary>
-	/// Both lists start null and nothing here creates them, so code reading a result must check
-	/// AssetList and RefList before iterating.
-	/// </summary>
-	public class FieldAssistantResult
-	{
-		public string Answer;
-		public List<FieldAssistantAsset> AssetList;
-		public List<FieldAssistantRef> RefList;
-	};
 	#endregion
 	#endregion
 	#endregion
@@ -672,44 +644,6 @@ namespace BriroTor
 		private unsafe ValmeVex.Route* m_route;
 		#endregion
 
-		#region Destruction
-		/// <summary>
-		/// Unlike MapRenderer, no framework reference is checked; a null m_route makes this a
-		/// no-op, otherwise the route goes to ahq and then to delete.
-		/// </summary>
-		private unsafe void dispose_managed()
-		{
-			ValmeVex.Route* route = m_route;
-			if (route != null)
-			{
-				// ahq must see the route before delete releases its memory; the pointer is cast to
-				// the type ahq takes.
-				ValmeVex.Module1.ahq((ValmeVex.std.dp*)route);
-				ValmeVex.Module1.delete((void*)route, 16UL);
-			}
-			GC.KeepAlive (this); // prevent finalizing (and freeing) managed object too soon
-		}
-		#endregion
-
-		#region Public properties
-		/// <summary>
-		/// Each read builds a new RouteProfile and calls Set with an address computed from
-		/// m_route-&gt;c plus 192, so two reads give two distinct objects; m_route is dereferenced
-		/// with no null check.
-		/// </summary>
-		public unsafe RouteProfile Profile { get {
-			RouteProfile rc = new RouteProfile ();
-			rc.Set ((long)m_route->c + 192);
-			GC.KeepAlive (this); // prevent finalizing (and freeing) managed object too soon
-			return rc;
-		} }
-		public unsafe double TollRoadDistance { get {
-			// Reads m_route->c and returns avf's result directly, so like Profile this needs a
-			// non-null route.
-			double rc = ValmeVex.Module1.avf (m_route->c);
-			GC.KeepAlive (this); // prevent finalizing (and freeing) managed object too soon
-			return rc; } }
-		#endregion
 		#region Public methods
 		/// <summary>
 		/// Always 1, independent of the route's contents.
@@ -720,18 +654,6 @@ namespace BriroTor
 		}
 		#endregion
 		#region Interface IDisposable
-		private unsafe void unsafe_dispose_unmanaged()
-		{
-			// Same release sequence as dispose_managed; both Dispose paths free the route
-			// identically.
-			ValmeVex.Route* route = m_route;
-			if (route != null)
-			{
-				ValmeVex.Module1.ahq((ValmeVex.std.dp*)route);
-				ValmeVex.Module1.delete((void*)route, 16UL);
-			}
-			GC.KeepAlive (this); // prevent finalizing (and freeing) managed object too soon
-		}
 		[HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose ([MarshalAs (UnmanagedType.U1)] bool aDisposing)
 		{

@@ -14,7 +14,7 @@ namespace BriroTor
       this.m_position = (ValmeVex.ExtendedNoticePosition*) null;
       // Allocates exactly 40 bytes, matching the declared size of the native layout; delete must
       // be passed the same size.
-      ValmeVex.ExtendedNoticePosition* memory = (ValmeVex.ExtendedNoticePosition*) global::ValmeVex.Module1.@new(40UL);
+      ValmeVex.ExtendedNoticePosition* memory = (ValmeVex.ExtendedNoticePosition*) global::Module1.@new(40UL);
       bool constructed = false;
       ValmeVex.ExtendedNoticePosition* @new;
       try
@@ -22,7 +22,7 @@ namespace BriroTor
         // A null allocation leaves the wrapper holding a null pointer instead of calling the
         // constructor.
         if (memory != null)
-          @new = global::ValmeVex.Module1.ail(memory, (ValmeVex.NoticePosition) aBasePosition);
+          @new = global::Module1.ail(memory, (ValmeVex.NoticePosition) aBasePosition);
         else
           @new = (ValmeVex.ExtendedNoticePosition*) null;
         constructed = true;
@@ -32,7 +32,7 @@ namespace BriroTor
         // Frees the raw block only if the constructor call threw, so a failed construction does
         // not leak.
         if (!constructed)
-          global::ValmeVex.Module1.delete((void*) memory, 40UL);
+          global::Module1.delete((void*) memory, 40UL);
       }
       this.m_position = @new;
       // Keeps this object reachable until the pointer is stored.
@@ -41,7 +41,7 @@ namespace BriroTor
 
     private unsafe void ReleaseNative()
     {
-      global::ValmeVex.Module1.delete((void*) this.m_position, 40UL);
+      global::Module1.delete((void*) this.m_position, 40UL);
       this.m_position = (ValmeVex.ExtendedNoticePosition*) null;
       GC.KeepAlive((object) this);
     }
@@ -55,7 +55,7 @@ namespace BriroTor
     {
       if (disposing)
       {
-        global::ValmeVex.Module1.delete((void*) this.m_position, 40UL);
+        global::Module1.delete((void*) this.m_position, 40UL);
         this.m_position = (ValmeVex.ExtendedNoticePosition*) null;
         GC.KeepAlive((object) this);
       }

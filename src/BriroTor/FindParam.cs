@@ -29,6 +29,20 @@ namespace BriroTor
             m_timeout = 0.5;
         }
 
+        /// <summary>
+        /// Carries nearby-search criteria over: a type other than Invalid becomes a condition, the
+        /// text is kept, and the location is both the region searched and the place the results are
+        /// ordered from, nearest first.
+        /// </summary>
+        public FindParam(FindNearbyParam aFindNearbyParam) : this()
+        {
+            if (aFindNearbyParam.Type != FeatureType.Invalid)
+                m_condition = "Type=" + (int)aFindNearbyParam.Type;
+            m_text = aFindNearbyParam.Text;
+            m_clip = aFindNearbyParam.Location;
+            m_location = aFindNearbyParam.Location;
+        }
+
         public int MaxObjectCount
         {
             get { return m_max_object_count; }

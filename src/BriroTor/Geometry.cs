@@ -26,6 +26,18 @@ namespace BriroTor
             this.m_geometry = aGeometry;
         }
         
+        /// <summary>
+        /// Creates an empty geometry whose points are in the given coordinate type. Closed contours
+        /// are polygons, which can contain map objects; open ones are lines.
+        /// </summary>
+        public unsafe Geometry(CoordType aCoordType, [MarshalAs(UnmanagedType.U1)] System.Boolean aClosed)
+        {
+            ValmeVex.Geometry* t = ( ValmeVex.Geometry* )Module1.@new( 32u );
+            Module1.ConstructGeometry( ( ValmeVex.bd* )t, ( ValmeVex.CoordType )aCoordType, aClosed );
+            this.m_geometry = t;
+            System.GC.KeepAlive( this );
+        }
+
         public unsafe Geometry(Geometry aOther, System.Int32 aContourIndex)
         {
             // Cleared first, so if an argument check throws, the finalizer finds null and frees
@@ -75,6 +87,16 @@ namespace BriroTor
             {
                 throw new System.Exception("Geometry::Geometry: illegal contour index");
             }
+        }
+        
+        public override unsafe System.Int32 ContourCount()
+        {
+            // The first two 8-byte words of the native geometry are the addresses of the start and
+            // the end of its 24-byte contour entries.
+            System.Int64* contours = ( System.Int64* )this.m_geometry;
+            System.Int32 t = ( System.Int32 )( ( contours[1] - contours[0] ) / 24 );
+            System.GC.KeepAlive( this );
+            return t;
         }
         
         [return: MarshalAs(UnmanagedType.U1)]

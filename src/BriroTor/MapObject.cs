@@ -21,6 +21,36 @@ namespace BriroTor
         }
 
         /// <summary>
+        /// The native map object is laid out as a native geometry, so its first two 8-byte words are
+        /// the addresses of the start and the end of its 24-byte contour entries.
+        /// </summary>
+        public override unsafe int ContourCount()
+        {
+            long* contours = (long*)m_map_object;
+            int count = (int)((contours[1] - contours[0]) / 24);
+            GC.KeepAlive(this);
+            return count;
+        }
+
+        private unsafe void DestroyNative()
+        {
+            ValmeVex.MapObject* map_object = m_map_object;
+            if (map_object != null)
+            {
+                // The contours are freed before the 32-byte object itself.
+                Module1.ahi((std.dj*)map_object);
+                Module1.delete((void*)map_object, 32UL);
+                m_map_object = null;
+            }
+            GC.KeepAlive(this);
+        }
+
+        private unsafe void FinalizeNative()
+        {
+            DestroyNative();
+        }
+
+        /// <summary>
         /// The attribute lets corrupted-state exceptions from native teardown reach managed
         /// handlers.
         /// </summary>

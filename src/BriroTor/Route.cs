@@ -12,11 +12,67 @@ namespace BriroTor
         /// <summary>
         /// Native route owned by this wrapper.
         /// </summary>
-        private unsafe std.route* m_route;
+        private unsafe ValmeVex.Route* m_route;
 
-        public virtual int ContourCount()
+        /// <summary>
+        /// Takes ownership of a native route handed out by the engine; this wrapper releases it on
+        /// Dispose.
+        /// </summary>
+        internal unsafe Route(ValmeVex.Route* aRoute)
+        {
+            m_route = aRoute;
+        }
+
+        /// <summary>
+        /// Unlike MapRenderer, no framework reference is checked; a null m_route makes this a
+        /// no-op, otherwise the route goes to ahq and then to delete.
+        /// </summary>
+        private unsafe void DestroyNative()
+        {
+            ValmeVex.Route* route = m_route;
+            if (route != null)
+            {
+                // ahq must see the route before delete releases its memory.
+                Module1.ahq(route);
+                Module1.delete((void*)route, 16UL);
+            }
+            GC.KeepAlive (this); // prevent finalizing (and freeing) managed object too soon
+        }
+
+        /// <summary>
+        /// Each read builds a new RouteProfile and calls Set with an address computed from
+        /// m_route-&gt;c plus 192, so two reads give two distinct objects; m_route is dereferenced
+        /// with no null check.
+        /// </summary>
+        public unsafe RouteProfile Profile { get {
+            RouteProfile rc = new RouteProfile ();
+            rc.Set ((long)m_route->c + 192);
+            GC.KeepAlive (this); // prevent finalizing (and freeing) managed object too soon
+            return rc;
+        } }
+        public unsafe double TollRoadDistance { get {
+            // Reads m_route->c and returns avf's result directly, so like Profile this needs a
+            // non-null route.
+            double rc = Module1.avf (m_route->c);
+            GC.KeepAlive (this); // prevent finalizing (and freeing) managed object too soon
+            return rc; } }
+
+        public override int ContourCount()
         {
             return 1;
+        }
+
+        private unsafe void FinalizeNative()
+        {
+            // Same release sequence as DestroyNative; both Dispose paths free the route
+            // identically.
+            ValmeVex.Route* route = m_route;
+            if (route != null)
+            {
+                Module1.ahq(route);
+                Module1.delete((void*)route, 16UL);
+            }
+            GC.KeepAlive (this); // prevent finalizing (and freeing) managed object too soon
         }
 
         /// <summary>

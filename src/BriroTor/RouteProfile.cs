@@ -118,6 +118,77 @@ namespace BriroTor
             return aIndex + 32;
         }
 
+        /// <summary>
+        /// Copies a native profile into every field and array.
+        /// </summary>
+        internal unsafe void Set(ValmeVex.RouteProfile* aProfile)
+        {
+            m_name = new string(aProfile->Name);
+            m_vehicle_type = aProfile->VehicleType;
+            m_weight = aProfile->Weight;
+            m_axle = aProfile->AxleLoad;
+            m_double_axle = aProfile->DoubleAxleLoad;
+            m_triple_axle = aProfile->TripleAxleLoad;
+            m_height = aProfile->Height;
+            m_width = aProfile->Width;
+            m_length = aProfile->Length;
+            m_hazmat = aProfile->HazMat != 0;
+            m_turn_time = aProfile->TurnTime;
+            m_uturn_time = aProfile->UTurnTime;
+            m_cross_time = aProfile->CrossTrafficTurnTime;
+            m_light_time = aProfile->TrafficLightTime;
+            m_shortest = aProfile->Shortest != 0;
+            m_shortest_by_time = aProfile->ShortestByTime != 0;
+            m_toll_penalty = aProfile->TollPenalty;
+            m_gradient_flags = aProfile->GradientFlags;
+            Speed = new Span<double>(aProfile->Speed, RouteTypeCount).ToArray();
+            Bonus = new Span<double>(aProfile->Bonus, RouteTypeCount).ToArray();
+            RestrictionOverride = new Span<int>(aProfile->RestrictionOverride, RouteTypeCount).ToArray();
+            GradientSpeed = new Span<double>(aProfile->GradientSpeed, FeatureInfo.KGradientCount).ToArray();
+            GradientBonus = new Span<double>(aProfile->GradientBonus, FeatureInfo.KGradientCount).ToArray();
+        }
+
+        /// <summary>
+        /// Copies the native profile at an address, such as the one a native route holds.
+        /// </summary>
+        internal unsafe void Set(long aAddress)
+        {
+            Set((ValmeVex.RouteProfile*)aAddress);
+        }
+
+        /// <summary>
+        /// Writes this profile into a native profile, to hand it to the engine; an array that is null
+        /// leaves its native entries at 0, and a longer name is cut short.
+        /// </summary>
+        internal unsafe ValmeVex.RouteProfile* ToNative(ValmeVex.RouteProfile* aProfile)
+        {
+            *aProfile = default;
+            (m_name ?? "").AsSpan(0, Math.Min((m_name ?? "").Length, ValmeVex.RouteProfile.NameLength - 1)).CopyTo(new Span<char>(aProfile->Name, ValmeVex.RouteProfile.NameLength));
+            aProfile->VehicleType = m_vehicle_type;
+            aProfile->Weight = m_weight;
+            aProfile->AxleLoad = m_axle;
+            aProfile->DoubleAxleLoad = m_double_axle;
+            aProfile->TripleAxleLoad = m_triple_axle;
+            aProfile->Height = m_height;
+            aProfile->Width = m_width;
+            aProfile->Length = m_length;
+            aProfile->HazMat = (byte)(m_hazmat ? 1 : 0);
+            aProfile->TurnTime = m_turn_time;
+            aProfile->UTurnTime = m_uturn_time;
+            aProfile->CrossTrafficTurnTime = m_cross_time;
+            aProfile->TrafficLightTime = m_light_time;
+            aProfile->Shortest = (byte)(m_shortest ? 1 : 0);
+            aProfile->ShortestByTime = (byte)(m_shortest_by_time ? 1 : 0);
+            aProfile->TollPenalty = m_toll_penalty;
+            aProfile->GradientFlags = m_gradient_flags;
+            Speed?.CopyTo(new Span<double>(aProfile->Speed, RouteTypeCount));
+            Bonus?.CopyTo(new Span<double>(aProfile->Bonus, RouteTypeCount));
+            RestrictionOverride?.CopyTo(new Span<int>(aProfile->RestrictionOverride, RouteTypeCount));
+            GradientSpeed?.CopyTo(new Span<double>(aProfile->GradientSpeed, FeatureInfo.KGradientCount));
+            GradientBonus?.CopyTo(new Span<double>(aProfile->GradientBonus, FeatureInfo.KGradientCount));
+            return aProfile;
+        }
+
         public string Name
         {
             get { return m_name; }

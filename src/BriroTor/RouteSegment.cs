@@ -10,9 +10,9 @@ namespace BriroTor
     /// </summary>
     public class RouteSegment : Path
     {
-        private unsafe std.segment* m_route_segment;
+        private unsafe ValmeVex.RouteSegment* m_route_segment;
 
-        public virtual int ContourCount()
+        public override int ContourCount()
         {
             return 1;
         }

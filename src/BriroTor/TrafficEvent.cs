@@ -95,14 +95,14 @@ namespace BriroTor
     /// </summary>
     public sealed class LocationRef
     {
-        private LRType m_type;
+        private LocationRefType m_type;
         private string m_id;
         private LRGeometry m_geometry;
         private double m_radius;
         private SideOfRoad m_side;
         private RoadOrientation m_orientation;
 
-        public LocationRef(LRType aType)
+        public LocationRef(LocationRefType aType)
         {
             m_type = aType;
             m_geometry = new LRGeometry();
@@ -120,7 +120,7 @@ namespace BriroTor
             m_orientation = RoadOrientation.None;
         }
 
-        public LRType Type
+        public LocationRefType Type
         {
             get { return m_type; }
             set { m_type = value; }

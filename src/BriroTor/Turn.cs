@@ -52,6 +52,33 @@ namespace BriroTor
             m_index = -1;
         }
 
+        /// <summary>
+        /// Copies a native turn into every field. The offsets are those of the engine's 256-byte turn;
+        /// strings are addresses of UTF-16 text, 0 for none.
+        /// </summary>
+        internal unsafe void Set(ValmeVex.Turn* aTurn)
+        {
+            byte* t = (byte*)aTurn;
+            m_type = (TurnType)(*(int*)t);
+            m_continue = t[4] != 0;
+            m_roundabout_state = (RoundaboutState)(*(int*)(t + 8));
+            m_exit_number = *(int*)(t + 12);
+            m_turn_angle = *(double*)(t + 16);
+            m_distance = *(double*)(t + 24);
+            m_time = *(double*)(t + 32);
+            m_from = Marshal.PtrToStringUni(*(IntPtr*)(t + 40));
+            m_from_ref = Marshal.PtrToStringUni(*(IntPtr*)(t + 48));
+            m_from_route_info = new FeatureInfo();
+            m_from_route_info.m_value = *(uint*)(t + 56);
+            m_to_route_info = new FeatureInfo();
+            m_to_route_info.m_value = *(uint*)(t + 60);
+            m_to = Marshal.PtrToStringUni(*(IntPtr*)(t + 64));
+            m_to_ref = Marshal.PtrToStringUni(*(IntPtr*)(t + 72));
+            m_destination = Marshal.PtrToStringUni(*(IntPtr*)(t + 80));
+            m_instructions = Marshal.PtrToStringUni(*(IntPtr*)(t + 88));
+            m_index = *(int*)(t + 96);
+        }
+
         public TurnType Type
         {
             get { return m_type; }

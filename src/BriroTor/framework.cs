@@ -306,6 +306,23 @@ public class BlendStyleSet : List<BlendStyle>
 			Dispose(false);
 			}
 
+		/** An explicit Dispose frees the native matrix as the finalizer does. */
+		private unsafe void DestroyMatrix()
+			{
+			FinalizeMatrix();
+			}
+
+		/** Frees the native matrix; a second call finds null and does nothing. */
+		private unsafe void FinalizeMatrix()
+			{
+			if (m_matrix != null)
+				{
+				Module1.DeleteMatrix(m_matrix);
+				m_matrix = null;
+				}
+			GC.KeepAlive(this);
+			}
+
 		/// <summary>Get the number of "from" points.</summary>
 		public int FromCount
 			{
@@ -398,6 +415,28 @@ public partial class Framework : IDisposable
 	private Bitmap m_memory_database_bitmap;
 	private Bitmap m_tile_bitmap;
 	private uint m_error;
+
+	/// <summary>
+	/// Create a framework: load the map file and set the view size given in the parameters, with the
+	/// view on the whole map. If the start fails, for example because the map file is missing,
+	/// LastError tells why.
+	/// </summary>
+	/// <param name="aParam">The framework parameters; the key is handed on to the engine.</param>
+	public unsafe Framework(FrameworkParam aParam)
+		{
+		m_find_async_helper_list = new List<FindAsyncHelper>();
+		m_find_async_group_helper_list = new List<FindAsyncGroupHelper>();
+		m_create_route_async_helper_list = new List<CreateRouteAsyncHelper>();
+		m_load_map_async_helper_list = new List<LoadMapAsyncHelper>();
+		ValmeVex.Framework* framework = (ValmeVex.Framework*)Module1.@new(8UL);
+		m_error = NativeFramework.Construct(framework, aParam.MapFileName, aParam.ViewWidth, aParam.ViewHeight, aParam.Key);
+		// A failed start leaves m_framework null, so Dispose has nothing to free.
+		if (m_error == (uint)Result.Success)
+			m_framework = framework;
+		else
+			Module1.delete((void*)framework, 8UL);
+		GC.KeepAlive(this);
+		}
 
 	/// <summary>
 	/// Enable or disable automatic drawing of a legend before rendering each map.
@@ -859,6 +898,31 @@ public partial class Framework : IDisposable
 		return Find(aObjectList, new FindParam(aFindNearbyParam));
 		}
 
+	/// <summary>
+	/// Find map objects.
+	/// </summary>
+	/// <param name="aObjectList">The list to receive the results.</param>
+	/// <param name="aFindParam">The criteria for matching.</param>
+	/// <returns>Result.Success on success, or an error code; Result.ErrorInvalidArgument if either argument is null.</returns>
+	public unsafe Result Find(MapObjectList aObjectList, FindParam aFindParam)
+		{
+		if (aObjectList == null || aFindParam == null)
+			return Result.ErrorInvalidArgument;
+
+		Geometry clip = aFindParam.Clip;
+		Geometry location = aFindParam.Location;
+		List<IntPtr> found = new List<IntPtr>();
+		uint result = NativeFramework.Find(m_framework, aFindParam.Layers, aFindParam.Text, (ValmeVex.StringMatchMethod)aFindParam.StringMatchMethod, aFindParam.Condition,
+										   clip != null ? clip.m_geometry : null, location != null ? location.m_geometry : null, aFindParam.MaxObjectCount, found);
+		GC.KeepAlive(clip);
+		GC.KeepAlive(location);
+		// Each MapObject owns the native object the engine made for it.
+		foreach (IntPtr p in found)
+			aObjectList.Add(new MapObject((ValmeVex.MapObject*)p));
+		GC.KeepAlive(this);
+		return (Result)result;
+		}
+
 
 	/// <summary>Get or set night mode.</summary>
 	public unsafe bool NightMode
@@ -957,6 +1021,70 @@ public partial class Framework : IDisposable
 		// True selects via-point order optimisation. The fixed flags and iteration count only
 		// matter on this path.
 		return CreateRouteAsync(aDelegate, true, aProfile, aCoordSet, aStartFixed, aEndFixed, aIterations, aOverride);
+		}
+
+	/// <summary>
+	/// Start a route or best route request. The helper keeps the delegate in
+	/// m_create_route_async_helper_list until the engine answers, and the delegate is then called
+	/// once with the result and the new Route, which the caller owns.
+	/// </summary>
+	private unsafe Result CreateRouteAsync(RouterAsyncDelegate aDelegate, bool aBest, RouteProfile aProfile, RouteCoordSet aCoordSet, bool aStartFixed, bool aEndFixed, int aIterations, bool aOverride)
+		{
+		if (aDelegate == null || aCoordSet == null || aCoordSet.RoutePointList.Count < 2)
+			return Result.ErrorInvalidArgument;
+
+		// A null profile hands the engine a null pointer, so it uses the built-in profile in use.
+		ValmeVex.RouteProfile profile;
+		ValmeVex.RouteProfile* native_profile = aProfile != null ? aProfile.ToNative(&profile) : null;
+		CreateRouteAsyncHelper helper = new CreateRouteAsyncHelper(this, aDelegate);
+		lock (m_create_route_async_helper_list)
+			m_create_route_async_helper_list.Add(helper);
+		uint result;
+		fixed (double* points = Coordinates(aCoordSet))
+			result = NativeFramework.CreateRouteAsync(m_framework, aBest, native_profile, points, aCoordSet.RoutePointList.Count, (ValmeVex.CoordType)aCoordSet.CoordType,
+													  aStartFixed, aEndFixed, aIterations, helper.Answer);
+		GC.KeepAlive(this);
+		return (Result)result;
+		}
+
+	/// <summary>The X and Y of each point of a coordinate set, in turn.</summary>
+	private static double[] Coordinates(RouteCoordSet aCoordSet)
+		{
+		RoutePointList points = aCoordSet.RoutePointList;
+		double[] coordinates = new double[points.Count * 2];
+		for (int i = 0; i < points.Count; i++)
+			{
+			coordinates[i * 2] = points[i].X;
+			coordinates[i * 2 + 1] = points[i].Y;
+			}
+		return coordinates;
+		}
+
+	/// <summary>
+	/// Create a matrix of the times and distances along the roads from each "from" point to each "to" point.
+	/// </summary>
+	/// <param name="aFrom">The "from" points.</param>
+	/// <param name="aTo">The "to" points.</param>
+	/// <param name="aProfile">The profile of the routes (optional, may be null).</param>
+	/// <returns>The matrix, or null if it could not be made: LastError then tells why, for example Result.ErrorInvalidArgument for a null or empty point set.</returns>
+	public unsafe TimeAndDistanceMatrix CreateTimeAndDistanceMatrix(RouteCoordSet aFrom, RouteCoordSet aTo, RouteProfile aProfile)
+		{
+		if (aFrom == null || aTo == null || aFrom.RoutePointList.Count == 0 || aTo.RoutePointList.Count == 0)
+			{
+			m_error = (uint)Result.ErrorInvalidArgument;
+			return null;
+			}
+
+		ValmeVex.RouteProfile profile;
+		ValmeVex.RouteProfile* native_profile = aProfile != null ? aProfile.ToNative(&profile) : null;
+		ValmeVex.TimeAndDistanceMatrix* matrix;
+		uint error;
+		fixed (double* from = Coordinates(aFrom), to = Coordinates(aTo))
+			matrix = NativeFramework.CreateTimeAndDistanceMatrix(m_framework, from, aFrom.RoutePointList.Count, (ValmeVex.CoordType)aFrom.CoordType,
+																 to, aTo.RoutePointList.Count, (ValmeVex.CoordType)aTo.CoordType, native_profile, &error);
+		m_error = error;
+		GC.KeepAlive(this);
+		return matrix != null ? new TimeAndDistanceMatrix(matrix) : null;
 		}
 
 	/// <summary>
@@ -1252,7 +1380,7 @@ public partial class Framework : IDisposable
 		te.TrafficInfo.Speed = aSpeed;
 		// A Line location applies the limit along the line itself. AddClosedLineSpeedLimit differs
 		// only in using ClosedLine, which applies the limit inside the shape.
-		te.LocationRef.Type = LRType.Line;
+		te.LocationRef.Type = LocationRefType.Line;
 		te.LocationRef.Geometry = aLine;
 		GC.KeepAlive(this);
 		// aId receives the new event's ID through AddTrafficEvent.
@@ -1276,10 +1404,39 @@ public partial class Framework : IDisposable
 		te.TrafficInfo.VehicleTypes = aVehicleTypes;
 		te.TrafficInfo.Speed = aSpeed;
 		// ClosedLine makes the geometry an area boundary rather than a path.
-		te.LocationRef.Type = LRType.ClosedLine;
+		te.LocationRef.Type = LocationRefType.ClosedLine;
 		te.LocationRef.Geometry = aLine;
 		GC.KeepAlive(this);
 		return AddTrafficEvent(ref aId, te);
+		}
+
+	/// <summary>
+	/// Hand a traffic event to the engine: its traffic info as a native TrafficInfo, and its location
+	/// reference as a type and the longitude and latitude of each point.
+	/// </summary>
+	/// <param name="aId">The returned traffic event ID.</param>
+	/// <param name="aEvent">The traffic event.</param>
+	/// <returns>The engine's result.</returns>
+	private unsafe Result AddTrafficEvent(ref long aId, TrafficEvent aEvent)
+		{
+		// The native TrafficInfo holds the vehicle types at offset 0 and the speed at offset 8.
+		ValmeVex.TrafficInfo info;
+		*(int*)&info = aEvent.TrafficInfo.VehicleTypes;
+		*(double*)((byte*)&info + 8) = aEvent.TrafficInfo.Speed;
+		LRGeometry line = aEvent.LocationRef.Geometry;
+		double[] coordinates = new double[line.Count * 2];
+		for (int i = 0; i < line.Count; i++)
+			{
+			coordinates[i * 2] = line[i].Longitude;
+			coordinates[i * 2 + 1] = line[i].Latitude;
+			}
+		long id = 0;
+		uint result;
+		fixed (double* points = coordinates)
+			result = NativeFramework.AddTrafficEvent(m_framework, &info, (ValmeVex.LocationRefType)aEvent.LocationRef.Type, points, line.Count, &id);
+		aId = id;
+		GC.KeepAlive(this);
+		return (Result)result;
 		}
 
 	/// <summary>True to enable receipt of traffic info, for example accidents and speed limits.</summary>
@@ -1379,6 +1536,25 @@ public partial class Framework : IDisposable
 	~Framework()
 		{
 		Dispose(false);
+		}
+
+	/// <summary>An explicit Dispose frees the native framework as the finalizer does.</summary>
+	private void DestroyFramework()
+		{
+		FinalizeFramework();
+		}
+
+	/// <summary>The finalizer path: frees only the native framework; a second call finds null and does nothing.</summary>
+	private unsafe void FinalizeFramework()
+		{
+		ValmeVex.Framework* framework = m_framework;
+		if (framework != null)
+			{
+			NativeFramework.Destroy(framework);
+			Module1.delete((void*)framework, 8UL);
+			m_framework = null;
+			}
+		GC.KeepAlive(this);
 		}
 
 	/// <summary>Disposable wrapper. If aDisposing is true, the user code called Dispose; otherwise only the native

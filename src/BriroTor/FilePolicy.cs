@@ -1,0 +1,9 @@
+namespace BriroTor
+{
+    /** Specifies how a map file is opened. */
+    public enum FilePolicy
+    {
+        /** The default policy. */
+        Default
+    }
+}

@@ -1,0 +1,7 @@
+namespace BriroTor
+{
+    /** The format of the points in a map file. */
+    public enum PointFormat
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace BriroTor
+{
+    /** The type of a point in a path. */
+    public enum PointType
+    {
+        /** A point on the path. */
+        OnCurve
+    }
+}
