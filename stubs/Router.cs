@@ -113,9 +113,9 @@ namespace ValmeVex
 
         public void StopRouting()
         {
-            foreach (RouteProfile* p in Profiles ?? new RouteProfile*[0])
+            foreach (RouteProfile* p in Profiles)
                 Module1.delete(p, (ulong)sizeof(RouteProfile));
-            for (int i = 0; m_turns != null && i < 3; i++)
+            for (int i = 0; i < 3; i++)
                 foreach (int offset in new[] { 40, 48, 64, 72, 80, 88 })
                     SetString(m_turns + i * TurnSize, offset, null);
             Module1.delete(m_turns, 3 * TurnSize);
@@ -346,7 +346,11 @@ namespace ValmeVex
             aAnswer(data != null ? 0 : (uint)BriroTor.Result.ErrorNoRoute, (IntPtr)route);
         }
 
-        /// <summary>The new route is the one navigated, with the vehicle at its start.</summary>
+        /// <summary>
+        /// The new route is the one navigated, with the vehicle at its start; while tracking, that
+        /// position joins the track, and each point object within the distance tolerance of it gets
+        /// a nearby-object warning.
+        /// </summary>
         private void SetCurrent(RouteData aRoute)
         {
             Current = aRoute;
