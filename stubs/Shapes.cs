@@ -5,6 +5,7 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.InteropServices;
 using ValmeVex;
 
@@ -65,7 +66,7 @@ namespace ValmeVex
         /// <summary>The relation of this shape (a geometry) to another (a map object).</summary>
         public PathIntersectionType Relation(Shape aOther)
         {
-            if (aOther == null || !Points().GetEnumerator().MoveNext() || !aOther.Points().GetEnumerator().MoveNext())
+            if (aOther == null || !Points().Any() || !aOther.Points().Any())
                 return PathIntersectionType.unknown;
             foreach ((Pt a, Pt b) in Segments())
                 foreach ((Pt c, Pt d) in aOther.Segments())
