@@ -161,7 +161,7 @@ namespace ValmeVex
                     return bestT == 0 ? best.A : best.B;
                 Pt a = Nodes[best.A], b = Nodes[best.B];
                 int w = Node(new Pt(a.X + (b.X - a.X) * bestT, a.Y + (b.Y - a.Y) * bestT));
-                Edges.Add(new Edge { A = w, B = best.B, Road = best.Road, Forward = best.Forward, Backward = best.Backward, Length = best.Length * (1 - bestT) });
+                Edges.Add(new Edge { A = w, B = best.B, Road = best.Road, Forward = best.Forward, Backward = best.Backward, Length = best.Length * (1 - bestT), Speed = best.Speed });
                 best.B = w;
                 best.Length *= bestT;
                 return w;

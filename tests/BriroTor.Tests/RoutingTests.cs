@@ -73,6 +73,9 @@ namespace BriroTor.Tests
             Assert.Equal(2 * f.DistanceInMeters(0, 51, 0.005, 51.001, CoordType.Degree), f.DistanceToDestination, 6);
             TestMap.Route(f, shortest, TestMap.Points(0.01, 51, 0, 51)).Item2.Dispose();
             Assert.Equal(f.DistanceInMeters(0, 51, 0.01, 51, CoordType.Degree), f.DistanceToDestination, 6);
+            // From the middle of Long Way's first part toward that part's far end.
+            TestMap.Route(f, null, TestMap.Points(0.0025, 51.0005, 0.005, 51.001)).Item2.Dispose();
+            Assert.Equal(f.DistanceInMeters(0.0025, 51.0005, 0.005, 51.001, CoordType.Degree), f.DistanceToDestination, 0.01);
         }
 
         [Fact]
