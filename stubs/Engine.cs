@@ -61,7 +61,6 @@ namespace ValmeVex
         /// <summary>The size of a pixel is 1/96 inch at the default resolution.</summary>
         private const double MetersPerInch = 0.0254;
 
-        public string Key;
         public bool Destroyed;
         public bool Legend, ScaleBar, TurnInstructions, NoticesAutomatic, HasNotices, NightMode, Monochrome;
         public bool Buildings3D, Animate, FixedLabels, ClipBackground, Perspective;
@@ -79,9 +78,8 @@ namespace ValmeVex
         private uint m_next_handle = 1, m_next_id = 1;
 
         /// <summary>Loads the main map and fits the view on it; returns a Result code.</summary>
-        public uint Start(string aMapFile, int aWidth, int aHeight, string aKey)
+        public uint Start(string aMapFile, int aWidth, int aHeight)
         {
-            Key = aKey;
             Width = aWidth;
             Height = aHeight;
             MemoryMap = AddMap(new Map { Writable = true });
@@ -277,10 +275,10 @@ namespace ValmeVex
     internal static unsafe partial class NativeFramework
     {
         /// <summary>Starts an engine in a zeroed framework block; returns a Result code, and on failure leaves the block empty.</summary>
-        internal static uint Construct(Framework* aFramework, string aMapFileName, int aViewWidth, int aViewHeight, string aKey)
+        internal static uint Construct(Framework* aFramework, string aMapFileName, int aViewWidth, int aViewHeight)
         {
             Engine engine = new Engine();
-            uint error = engine.Start(aMapFileName, aViewWidth, aViewHeight, aKey);
+            uint error = engine.Start(aMapFileName, aViewWidth, aViewHeight);
             if (error == 0)
                 *(IntPtr*)aFramework = GCHandle.ToIntPtr(GCHandle.Alloc(engine));
             return error;

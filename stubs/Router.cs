@@ -6,8 +6,8 @@
  * the last route made, with the vehicle at its start.
  *
  * Native blocks:
- *   route block (c of a ValmeVex.Route): a handle to the RouteData at 0, the length in meters at
- *     8, the time in seconds at 16, the length on toll roads at 24, the RouteProfile at 192
+ *   route block (c of a ValmeVex.Route): the length on toll roads in meters at 24, the
+ *     RouteProfile at 192
  *   ValmeVex.Turn (256 bytes): type (int) at 0, is-continue (byte) at 4, roundabout state (int) at
  *     8, exit number (int) at 12, angle in degrees, positive to the right (double) at 16, distance
  *     (double) at 24, time (double) at 32, from name at 40, from ref at 48, from route info (uint)
@@ -75,8 +75,7 @@ namespace ValmeVex
         public RouterType PreferredRouter, ActualRouter;
         public bool Navigation = true, MetricUnits = true, TrafficInfo, Tracking, DisplayTrack;
         // The navigator's defaults, as NavigatorParam gives them.
-        public int MinimumFixDistance = 5, DistanceTolerance = 20, TimeTolerance = 30;
-        public Pt VehicleOffset;
+        public int DistanceTolerance = 20;
         public FollowMode FollowMode;
         public RouteData Current;
         public Pt Vehicle;
@@ -335,9 +334,6 @@ namespace ValmeVex
                 {
                     route = (Route*)Module1.@new((ulong)sizeof(Route));
                     byte* c = route->c = (byte*)Module1.@new(192 + (ulong)sizeof(RouteProfile));
-                    *(IntPtr*)c = GCHandle.ToIntPtr(GCHandle.Alloc(data));
-                    *(double*)(c + 8) = data.Length;
-                    *(double*)(c + 16) = data.Time;
                     *(double*)(c + 24) = data.Toll;
                     *(RouteProfile*)(c + 192) = aProfile;
                     SetCurrent(data);
@@ -559,10 +555,11 @@ namespace ValmeVex
 
         internal static bool NavigationEnabled(Framework* f) => Engine.Of(f).Navigation;
         internal static void SetNavigationEnabled(Framework* f, bool v) => Engine.Of(f).Navigation = v;
-        internal static void SetNavigationMinimumFixDistance(Framework* f, int v) => Engine.Of(f).MinimumFixDistance = v;
-        internal static void SetNavigationTimeOffRouteTolerance(Framework* f, int v) => Engine.Of(f).TimeTolerance = v;
+        // The stand-in takes no GPS fixes and never leaves a route, so these settings change nothing.
+        internal static void SetNavigationMinimumFixDistance(Framework* f, int v) { }
+        internal static void SetNavigationTimeOffRouteTolerance(Framework* f, int v) { }
+        internal static void SetVehiclePosOffset(Framework* f, double x, double y) { }
         internal static void SetNavigationDistanceOffRouteTolerance(Framework* f, int v) => Engine.Of(f).DistanceTolerance = v;
-        internal static void SetVehiclePosOffset(Framework* f, double x, double y) => Engine.Of(f).VehicleOffset = new Pt(x, y);
         internal static FollowMode FollowMode(Framework* f) => Engine.Of(f).FollowMode;
         internal static bool MetricUnits(Framework* f) => Engine.Of(f).MetricUnits;
         internal static void SetMetricUnits(Framework* f, bool v) => Engine.Of(f).MetricUnits = v;
@@ -654,7 +651,6 @@ internal unsafe partial class Module1
     /// <summary>Frees the route block of a route; the caller frees the 16-byte route itself.</summary>
     internal static void ahq(ValmeVex.Route* aRoute)
     {
-        GCHandle.FromIntPtr(*(IntPtr*)aRoute->c).Free();
         delete(aRoute->c, 192 + (ulong)sizeof(ValmeVex.RouteProfile));
     }
 

@@ -421,7 +421,7 @@ public partial class Framework : IDisposable
 	/// view on the whole map. If the start fails, for example because the map file is missing,
 	/// LastError tells why.
 	/// </summary>
-	/// <param name="aParam">The framework parameters; the key is handed on to the engine.</param>
+	/// <param name="aParam">The framework parameters.</param>
 	public unsafe Framework(FrameworkParam aParam)
 		{
 		m_find_async_helper_list = new List<FindAsyncHelper>();
@@ -429,7 +429,7 @@ public partial class Framework : IDisposable
 		m_create_route_async_helper_list = new List<CreateRouteAsyncHelper>();
 		m_load_map_async_helper_list = new List<LoadMapAsyncHelper>();
 		ValmeVex.Framework* framework = (ValmeVex.Framework*)Module1.@new(8UL);
-		m_error = NativeFramework.Construct(framework, aParam.MapFileName, aParam.ViewWidth, aParam.ViewHeight, aParam.Key);
+		m_error = NativeFramework.Construct(framework, aParam.MapFileName, aParam.ViewWidth, aParam.ViewHeight);
 		// A failed start leaves m_framework null, so Dispose has nothing to free.
 		if (m_error == (uint)Result.Success)
 			m_framework = framework;
