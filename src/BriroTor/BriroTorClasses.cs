@@ -341,9 +341,6 @@ namespace BriroTor
 		}
 		public void Clear ()
 		{
-			// Clear resets type, flags, numbers, names, refs and destination, but leaves
-			// m_instructions, m_from_route_info and m_to_route_info as they were, so a reused Turn
-			// keeps those three values after Clear.
 			m_type = TurnType.None;
 			m_is_continue = false;
 			m_roundabout_state = RoundaboutState.None;
@@ -356,6 +353,9 @@ namespace BriroTor
 			m_to_name = null;
 			m_to_ref = null;
 			m_destination = null;
+			m_from_route_info = null;
+			m_to_route_info = null;
+			m_instructions = null;
 			// Index becomes -1, which is outside the range of valid list positions, so an unfilled
 			// Turn can be told apart from the one at index 0.
 			m_index = -1;

@@ -63,6 +63,11 @@ namespace BriroTor
         this.ReleaseNative();
     }
 
+    ~ExtendedNoticePosition()
+    {
+      this.Dispose(false);
+    }
+
     public void Dispose()
     {
       this.Dispose(true);

@@ -255,6 +255,7 @@ namespace BriroTor
             {
                 Module1.ahi( ( std.dj* )t );
                 Module1.delete( ( void* )t, 32u );
+                this.m_geometry = null;
             }
             System.GC.KeepAlive( this );
         }

@@ -67,6 +67,11 @@ namespace BriroTor
             }
         }
 
+        ~MapObject()
+        {
+            this.Dispose(false);
+        }
+
         public void Dispose()
         {
             this.Dispose(true);

@@ -80,6 +80,7 @@ namespace BriroTor
                 // The native teardown runs first, and only then is the 16 bytes freed.
                 Module1.api(map_renderer);
                 Module1.delete((void*)map_renderer, 16UL);
+                this.m_map_renderer = null;
             }
             GC.KeepAlive(this);
         }
@@ -132,6 +133,11 @@ namespace BriroTor
             {
                 this.FinalizeNative();
             }
+        }
+
+        ~MapRenderer()
+        {
+            this.Dispose(false);
         }
 
         public void Dispose()

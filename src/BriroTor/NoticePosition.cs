@@ -65,12 +65,18 @@ namespace BriroTor
             if (disposing)
             {
                 Module1.delete((void*)m_position, 56UL);
+                m_position = null;
                 GC.KeepAlive(this);
             }
             else
             {
                 this.FinalizeNative();
             }
+        }
+
+        ~NoticePosition()
+        {
+            this.Dispose(false);
         }
 
         public void Dispose()

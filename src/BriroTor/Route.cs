@@ -35,6 +35,7 @@ namespace BriroTor
                 // ahq must see the route before delete releases its memory.
                 Module1.ahq(route);
                 Module1.delete((void*)route, 16UL);
+                m_route = null;
             }
             GC.KeepAlive (this); // prevent finalizing (and freeing) managed object too soon
         }
@@ -71,6 +72,7 @@ namespace BriroTor
             {
                 Module1.ahq(route);
                 Module1.delete((void*)route, 16UL);
+                m_route = null;
             }
             GC.KeepAlive (this); // prevent finalizing (and freeing) managed object too soon
         }
@@ -89,6 +91,11 @@ namespace BriroTor
             {
                 this.FinalizeNative();
             }
+        }
+
+        ~Route()
+        {
+            this.Dispose(false);
         }
 
         public void Dispose()

@@ -30,10 +30,6 @@ namespace BriroTor
             this.Clear();
         }
 
-        /// <summary>
-        /// The route-info fields and Instructions are not reset here, so Clear leaves their old
-        /// values in place.
-        /// </summary>
         public void Clear()
         {
             m_type = TurnType.None;
@@ -48,6 +44,9 @@ namespace BriroTor
             m_to = null;
             m_to_ref = null;
             m_destination = null;
+            m_from_route_info = null;
+            m_to_route_info = null;
+            m_instructions = null;
             // -1 marks a turn that is not yet linked to a position.
             m_index = -1;
         }

@@ -106,6 +106,7 @@ namespace BriroTor.Tests
             g.Clear();
             Assert.True(g.IsEmpty);
             Assert.Equal(0, g.ContourCount());
+            hole.Dispose();
         }
 
         [Fact]

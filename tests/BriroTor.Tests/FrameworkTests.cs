@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.CompilerServices;
 using BriroTor;
 using Xunit;
 
@@ -111,6 +112,19 @@ namespace BriroTor.Tests
             Assert.False(renderer.Enable(true));
             renderer.Draw();
             Assert.True(f.HasNotices);
+            renderer.Dispose();
+            WeakReference dropped = DropRenderer(f);
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            GC.Collect();
+            Assert.False(dropped.IsAlive);
+        }
+
+        /// <summary>Makes a renderer and drops it undisposed; the reference is to the engine's renderer behind it.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static unsafe WeakReference DropRenderer(Framework aFramework)
+        {
+            return new WeakReference(ValmeVex.Renderer.Of(new MapRenderer(aFramework, new IntPtr(9)).m_map_renderer));
         }
 
         [Fact]
@@ -126,6 +140,7 @@ namespace BriroTor.Tests
             using ExtendedNoticePosition extendedTop = new ExtendedNoticePosition(top);
             Assert.Equal(0.5, *(double*)((byte*)extendedTop.m_position + 8));
             Assert.Equal(0.0, *(double*)((byte*)extendedTop.m_position + 16));
+            top.Dispose();
         }
 
         [Fact]

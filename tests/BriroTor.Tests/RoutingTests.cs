@@ -21,6 +21,7 @@ namespace BriroTor.Tests
                 Assert.Equal("Delivery van", route.Profile.Name);
                 Assert.Equal(25, route.Profile.Speed[RouteProfile.ResidentialRoad]);
                 Assert.Equal(1, route.ContourCount());
+                route.Dispose();
             }
             Assert.Equal(RouterType.Standard, f.ActualRouterType);
             (result, route) = TestMap.Route(f, null, TestMap.Points(0, 51, 0.01, 51));
