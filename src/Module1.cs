@@ -231,10 +231,3 @@ internal partial class Module1
         return (delegate* <void*>)pointer.ToPointer();
     }
 }
-
-namespace vc.cppcli.modopts
-{
-    class ThisPointer
-    {
-    }
-}

@@ -1,0 +1,6 @@
+namespace vc.cppcli.modopts
+{
+    class ThisPointer
+    {
+    }
+}
