@@ -220,7 +220,7 @@ namespace ValmeVex
         }
 
         /// <summary>Finds map objects; each match is added as a new native map object. Returns a Result code.</summary>
-        public uint Find(string aLayers, string aText, StringMatchMethod aMethod, string aCondition, bd* aClip, bd* aLocation, int aMax, List<IntPtr> aFound)
+        public uint Find(string aLayers, string aText, StringMatchMethod aMethod, string aCondition, Geometry* aClip, Geometry* aLocation, int aMax, List<IntPtr> aFound)
         {
             IEnumerable<MapItem> items = Items();
             if (!string.IsNullOrEmpty(aLayers))
@@ -363,7 +363,7 @@ namespace ValmeVex
 
         internal static uint Find(Framework* f, string aLayers, string aText, StringMatchMethod aMethod, string aCondition, Geometry* aClip, Geometry* aLocation, int aMax, List<IntPtr> aFound)
         {
-            return Engine.Of(f).Find(aLayers, aText, aMethod, aCondition, (bd*)aClip, (bd*)aLocation, aMax, aFound);
+            return Engine.Of(f).Find(aLayers, aText, aMethod, aCondition, aClip, aLocation, aMax, aFound);
         }
     }
 }

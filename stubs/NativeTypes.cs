@@ -16,7 +16,7 @@ namespace std
     /// and each 24-byte contour record is a vector of its points.
     /// </summary>
     [StructLayout(LayoutKind.Sequential)]
-    internal unsafe struct dj
+    internal unsafe struct vector
     {
         public byte* Begin;
         public byte* End;
@@ -31,20 +31,14 @@ namespace ValmeVex
     /// 24 and its closed flag at 28. A point record is 24 bytes: X and Y as doubles, then its type.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Size = 32)]
-    internal struct bd
+    internal struct Geometry
     {
-        public std.dj Contours;
+        public std.vector Contours;
         public CoordType CoordType;
         public byte Closed;
     }
 
-    /// <summary>The wrapper's view of a native geometry, laid out as bd.</summary>
-    [StructLayout(LayoutKind.Sequential, Size = 32)]
-    internal struct Geometry
-    {
-    }
-
-    /// <summary>A map object handed out by a find: a geometry, laid out as bd, in degrees.</summary>
+    /// <summary>A map object handed out by a find: a geometry, laid out as Geometry, in degrees.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 32)]
     internal struct MapObject
     {

@@ -47,7 +47,7 @@ namespace ValmeVex
 internal unsafe partial class Module1
 {
     /// <summary>Makes a renderer of the framework into the window in a zeroed 16-byte block.</summary>
-    internal static MapRenderer* aph(MapRenderer* aRenderer, ValmeVex.Framework* aFramework, void* aWindow)
+    internal static MapRenderer* ConstructMapRenderer(MapRenderer* aRenderer, ValmeVex.Framework* aFramework, void* aWindow)
     {
         Renderer renderer = new Renderer { Engine = Engine.Of(aFramework), Window = (IntPtr)aWindow };
         *(IntPtr*)aRenderer = GCHandle.ToIntPtr(GCHandle.Alloc(renderer));
@@ -55,25 +55,25 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Tears down a renderer; the caller frees its block.</summary>
-    internal static void api(MapRenderer* aRenderer)
+    internal static void DestroyMapRenderer(MapRenderer* aRenderer)
     {
         GCHandle.FromIntPtr(*(IntPtr*)aRenderer).Free();
     }
 
-    internal static void apj(MapRenderer* aRenderer)
+    internal static void DrawMap(MapRenderer* aRenderer)
     {
         Renderer.Of(aRenderer).Draw();
     }
 
     /// <summary>A renderer is valid while its framework lives and it has a window.</summary>
-    internal static bool apk(MapRenderer* aRenderer)
+    internal static bool MapRendererValid(MapRenderer* aRenderer)
     {
         Renderer renderer = Renderer.Of(aRenderer);
         return !renderer.Engine.Destroyed && renderer.Window != IntPtr.Zero;
     }
 
     /// <summary>Enables or disables drawing; returns the previous setting.</summary>
-    internal static bool apl(MapRenderer* aRenderer, bool aEnable)
+    internal static bool EnableMapRenderer(MapRenderer* aRenderer, bool aEnable)
     {
         Renderer renderer = Renderer.Of(aRenderer);
         bool previous = renderer.Enabled;
@@ -82,7 +82,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Fills a notice position from its anchor: the anchors run left to right, then top to bottom.</summary>
-    internal static ValmeVex.NoticePosition* arn(ValmeVex.NoticePosition* aPosition, NoticeAnchor aAnchor)
+    internal static ValmeVex.NoticePosition* ConstructNoticePosition(ValmeVex.NoticePosition* aPosition, NoticeAnchor aAnchor)
     {
         aPosition->Anchor = aAnchor;
         aPosition->X = (int)aAnchor % 3 / 2.0;
@@ -91,7 +91,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Fills an extended notice position from a notice position, with no offset.</summary>
-    internal static ValmeVex.ExtendedNoticePosition* ail(ValmeVex.ExtendedNoticePosition* aPosition, ValmeVex.NoticePosition aBase)
+    internal static ValmeVex.ExtendedNoticePosition* ConstructExtendedNoticePosition(ValmeVex.ExtendedNoticePosition* aPosition, ValmeVex.NoticePosition aBase)
     {
         byte* p = (byte*)aPosition;
         *(NoticeAnchor*)p = aBase.Anchor;

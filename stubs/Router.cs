@@ -643,13 +643,13 @@ namespace ValmeVex
 internal unsafe partial class Module1
 {
     /// <summary>The length of the route on toll roads, in meters.</summary>
-    internal static double avf(byte* aRoute)
+    internal static double TollRoadDistance(byte* aRoute)
     {
         return *(double*)(aRoute + 24);
     }
 
     /// <summary>Frees the route block of a route; the caller frees the 16-byte route itself.</summary>
-    internal static void ahq(ValmeVex.Route* aRoute)
+    internal static void DestroyRoute(ValmeVex.Route* aRoute)
     {
         delete(aRoute->c, 192 + (ulong)sizeof(ValmeVex.RouteProfile));
     }

@@ -1,6 +1,6 @@
 /*
  * STAND-IN: the native map engine's geometry, which the repository does not have. Geometries are
- * real unmanaged blocks laid out as ValmeVex.bd (NativeTypes.cs); the tests against map objects
+ * real unmanaged blocks laid out as ValmeVex.Geometry (NativeTypes.cs); the tests against map objects
  * are real point-in-polygon and segment-crossing tests, and distances are great-circle ones.
  */
 using System;
@@ -118,14 +118,14 @@ namespace ValmeVex
         /// Reads a native geometry into degrees; display coordinates need a framework's view, and
         /// without one the result is null.
         /// </summary>
-        public static unsafe Shape Read(bd* aGeometry, Engine aView = null)
+        public static unsafe Shape Read(Geometry* aGeometry, Engine aView = null)
         {
             if (aGeometry->CoordType == CoordType.Display && aView == null)
                 return null;
             Shape shape = new Shape { Closed = aGeometry->Closed != 0 };
-            for (byte* c = aGeometry->Contours.Begin; c < aGeometry->Contours.End; c += sizeof(std.dj))
+            for (byte* c = aGeometry->Contours.Begin; c < aGeometry->Contours.End; c += sizeof(std.vector))
             {
-                std.dj* contour = (std.dj*)c;
+                std.vector* contour = (std.vector*)c;
                 Pt[] points = new Pt[(contour->End - contour->Begin) / Module1.PointSize];
                 for (int i = 0; i < points.Length; i++)
                 {
@@ -138,15 +138,15 @@ namespace ValmeVex
         }
 
         /// <summary>Writes the shape into a new native geometry in degrees.</summary>
-        public unsafe bd* Write()
+        public unsafe Geometry* Write()
         {
-            bd* geometry = (bd*)Module1.@new((ulong)sizeof(bd));
+            Geometry* geometry = (Geometry*)Module1.@new((ulong)sizeof(Geometry));
             Module1.ConstructGeometry(geometry, CoordType.Degree, Closed);
             foreach (Pt[] contour in Contours)
             {
-                Module1.aaq(geometry);
+                Module1.BeginContour(geometry);
                 foreach (Pt p in contour)
-                    Module1.afb(geometry, p.X, p.Y);
+                    Module1.AppendPoint(geometry, p.X, p.Y);
             }
             return geometry;
         }
@@ -225,7 +225,7 @@ internal unsafe partial class Module1
     internal const int PointSize = 24;
 
     /// <summary>Makes room for one more zeroed item at the end of a native vector and returns it.</summary>
-    private static byte* Push(std.dj* aVector, int aSize)
+    private static byte* Push(std.vector* aVector, int aSize)
     {
         if (aVector->End == aVector->Capacity)
         {
@@ -243,26 +243,26 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Sets up an empty geometry in a zeroed 32-byte block.</summary>
-    internal static void ConstructGeometry(bd* aGeometry, CoordType aCoordType, bool aClosed)
+    internal static void ConstructGeometry(Geometry* aGeometry, CoordType aCoordType, bool aClosed)
     {
         aGeometry->CoordType = aCoordType;
         aGeometry->Closed = (byte)(aClosed ? 1 : 0);
     }
 
     /// <summary>Makes aGeometry a geometry of one contour, a copy of contour aIndex of aSource.</summary>
-    internal static void acz(bd* aGeometry, bd* aSource, ulong aIndex)
+    internal static void ConstructGeometryFromContour(Geometry* aGeometry, Geometry* aSource, ulong aIndex)
     {
         ConstructGeometry(aGeometry, aSource->CoordType, aSource->Closed != 0);
-        std.dj* source = (std.dj*)(aSource->Contours.Begin + (long)aIndex * sizeof(std.dj));
-        aaq(aGeometry);
+        std.vector* source = (std.vector*)(aSource->Contours.Begin + (long)aIndex * sizeof(std.vector));
+        BeginContour(aGeometry);
         for (byte* p = source->Begin; p < source->End; p += PointSize)
-            afb(aGeometry, ((Pt*)p)->X, ((Pt*)p)->Y, *(PointType*)(p + 16));
+            AppendPoint(aGeometry, ((Pt*)p)->X, ((Pt*)p)->Y, *(PointType*)(p + 16));
     }
 
     /// <summary>The signed area of the contour at the address: positive for an outer (anticlockwise) contour.</summary>
-    internal static double agc(long aContour)
+    internal static double ContourArea(long aContour)
     {
-        std.dj* contour = (std.dj*)aContour;
+        std.vector* contour = (std.vector*)aContour;
         double area = 0;
         long count = (contour->End - contour->Begin) / PointSize;
         for (long i = 0; i < count; i++)
@@ -275,26 +275,26 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Appends a point to the last contour, beginning one if there is none.</summary>
-    internal static void afb(bd* aGeometry, double aX, double aY, PointType aType)
+    internal static void AppendPoint(Geometry* aGeometry, double aX, double aY, PointType aType)
     {
         if (aGeometry->Contours.End == aGeometry->Contours.Begin)
-            aaq(aGeometry);
-        byte* point = Push((std.dj*)(aGeometry->Contours.End - sizeof(std.dj)), PointSize);
+            BeginContour(aGeometry);
+        byte* point = Push((std.vector*)(aGeometry->Contours.End - sizeof(std.vector)), PointSize);
         *(Pt*)point = new Pt(aX, aY);
         *(PointType*)(point + 16) = aType;
     }
 
-    internal static void afb(bd* aGeometry, double aX, double aY)
+    internal static void AppendPoint(Geometry* aGeometry, double aX, double aY)
     {
-        afb(aGeometry, aX, aY, PointType.OnCurve);
+        AppendPoint(aGeometry, aX, aY, PointType.OnCurve);
     }
 
     /// <summary>Reverses the points of each contour.</summary>
-    internal static void afa(bd* aGeometry)
+    internal static void ReverseGeometry(Geometry* aGeometry)
     {
-        for (byte* c = aGeometry->Contours.Begin; c < aGeometry->Contours.End; c += sizeof(std.dj))
+        for (byte* c = aGeometry->Contours.Begin; c < aGeometry->Contours.End; c += sizeof(std.vector))
         {
-            std.dj* contour = (std.dj*)c;
+            std.vector* contour = (std.vector*)c;
             new Span<Point24>(contour->Begin, (int)((contour->End - contour->Begin) / PointSize)).Reverse();
         }
     }
@@ -306,39 +306,39 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Starts a new, empty contour.</summary>
-    internal static void aaq(bd* aGeometry)
+    internal static void BeginContour(Geometry* aGeometry)
     {
-        Push(&aGeometry->Contours, sizeof(std.dj));
+        Push(&aGeometry->Contours, sizeof(std.vector));
     }
 
     /// <summary>Removes all contours.</summary>
-    internal static void aat(bd* aGeometry)
+    internal static void ClearGeometry(Geometry* aGeometry)
     {
-        ahi(&aGeometry->Contours);
+        DestroyContours(&aGeometry->Contours);
     }
 
     /// <summary>True if the geometry has no points.</summary>
-    internal static bool aas(bd* aGeometry)
+    internal static bool GeometryIsEmpty(Geometry* aGeometry)
     {
-        for (byte* c = aGeometry->Contours.Begin; c < aGeometry->Contours.End; c += sizeof(std.dj))
-            if (((std.dj*)c)->End != ((std.dj*)c)->Begin)
+        for (byte* c = aGeometry->Contours.Begin; c < aGeometry->Contours.End; c += sizeof(std.vector))
+            if (((std.vector*)c)->End != ((std.vector*)c)->Begin)
                 return false;
         return true;
     }
 
     /// <summary>Frees a geometry's contours and leaves the vector empty.</summary>
-    internal static void ahi(std.dj* aContours)
+    internal static void DestroyContours(std.vector* aContours)
     {
-        for (byte* c = aContours->Begin; c < aContours->End; c += sizeof(std.dj))
-            NativeMemory.Free(((std.dj*)c)->Begin);
+        for (byte* c = aContours->Begin; c < aContours->End; c += sizeof(std.vector))
+            NativeMemory.Free(((std.vector*)c)->Begin);
         NativeMemory.Free(aContours->Begin);
         *aContours = default;
     }
 
     /// <summary>The relation of a geometry to a map object.</summary>
-    internal static PathIntersectionType avj(Geometry* aGeometry, MapObject* aMapObject)
+    internal static PathIntersectionType IntersectionType(Geometry* aGeometry, MapObject* aMapObject)
     {
-        Shape geometry = Shape.Read((bd*)aGeometry);
-        return geometry == null ? PathIntersectionType.unknown : geometry.Relation(Shape.Read((bd*)aMapObject));
+        Shape geometry = Shape.Read(aGeometry);
+        return geometry == null ? PathIntersectionType.unknown : geometry.Relation(Shape.Read((Geometry*)aMapObject));
     }
 }

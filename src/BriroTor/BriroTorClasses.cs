@@ -218,9 +218,9 @@ namespace BriroTor
 			ValmeVex.MapRenderer* map_renderer = m_map_renderer;
 			if (map_renderer != null)
 			{
-				// The renderer is passed to atn before its memory goes to delete; reversing the
-				// order would hand atn freed memory.
-				ValmeVex.Module1.atn(map_renderer);
+				// The renderer is passed to DestroyMapRenderer before its memory goes to delete;
+				// reversing the order would hand DestroyMapRenderer freed memory.
+				ValmeVex.Module1.DestroyMapRenderer(map_renderer);
 				ValmeVex.Module1.delete((void*)map_renderer, 16UL);
 			}
 			GC.KeepAlive (this); // prevent finalizing (and freeing) managed object too soon
@@ -231,16 +231,16 @@ namespace BriroTor
 		{
 			// m_map_renderer is passed straight through with no null check, so Draw needs a live
 			// renderer that has not been disposed.
-			ValmeVex.Module1.ato (m_map_renderer);
+			ValmeVex.Module1.DrawMap (m_map_renderer);
 			GC.KeepAlive (this); // prevent finalizing (and freeing) managed object too soon
 		}
 
 		[return: MarshalAs (UnmanagedType.U1)]
 		public unsafe bool Valid ()
 		{
-			// The result is whatever atp reports for the renderer; no managed-side state is
+			// The result is whatever MapRendererValid reports for the renderer; no managed-side state is
 			// consulted.
-			bool rc = ValmeVex.Module1.atp (m_map_renderer);
+			bool rc = ValmeVex.Module1.MapRendererValid (m_map_renderer);
 			GC.KeepAlive (this); // prevent finalizing (and freeing) managed object too soon
 			return rc;
 		}
@@ -248,9 +248,9 @@ namespace BriroTor
 		[return: MarshalAs (UnmanagedType.U1)]
 		public unsafe bool Enable ([MarshalAs (UnmanagedType.U1)] bool aEnable)
 		{
-			// The flag goes to atq as one byte and atq's result is returned unchanged, so the
-			// caller learns the outcome from the return value.
-			bool rc = ValmeVex.Module1.atq (m_map_renderer, aEnable);
+			// The flag goes to EnableMapRenderer as one byte and EnableMapRenderer's result is
+			// returned unchanged, so the caller learns the outcome from the return value.
+			bool rc = ValmeVex.Module1.EnableMapRenderer (m_map_renderer, aEnable);
 			GC.KeepAlive (this); // prevent finalizing (and freeing) managed object too soon
 			return rc;
 		}
@@ -258,13 +258,13 @@ namespace BriroTor
 		#region Interface IDisposable
 		private unsafe void unsafe_dispose_unmanaged()
 		{
-			// Same release sequence as dispose_managed, atn then delete, but without the
-			// m_framework check, so this path frees the renderer even when no framework was
+			// Same release sequence as dispose_managed, DestroyMapRenderer then delete, but without
+			// the m_framework check, so this path frees the renderer even when no framework was
 			// attached.
 			ValmeVex.MapRenderer* map_renderer = m_map_renderer;
 			if (map_renderer != null)
 			{
-				ValmeVex.Module1.atn(map_renderer);
+				ValmeVex.Module1.DestroyMapRenderer(map_renderer);
 				ValmeVex.Module1.delete((void*)map_renderer, 16UL);
 			}
 			GC.KeepAlive (this); // prevent finalizing (and freeing) managed object too soon

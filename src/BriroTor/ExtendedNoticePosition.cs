@@ -22,7 +22,7 @@ namespace BriroTor
         // A null allocation leaves the wrapper holding a null pointer instead of calling the
         // constructor.
         if (memory != null)
-          @new = global::Module1.ail(memory, (ValmeVex.NoticePosition) aBasePosition);
+          @new = global::Module1.ConstructExtendedNoticePosition(memory, (ValmeVex.NoticePosition) aBasePosition);
         else
           @new = (ValmeVex.ExtendedNoticePosition*) null;
         constructed = true;

@@ -22,7 +22,7 @@ public unsafe partial class Geometry : Path, IDisposable
 /// </summary>
     public void Clear()
     {
-    Module1.aat((ValmeVex.bd*)m_geometry);
+    Module1.ClearGeometry(m_geometry);
     GC.KeepAlive(this);
     }
 
@@ -31,7 +31,7 @@ public unsafe partial class Geometry : Path, IDisposable
 /// </summary>
 public void BeginContour()
     {
-    Module1.aaq((ValmeVex.bd*)m_geometry);
+    Module1.BeginContour(m_geometry);
     GC.KeepAlive(this);
     }
 
@@ -44,7 +44,7 @@ public bool IsEmpty
 [return: MarshalAs(UnmanagedType.U1)]
         get
 {
-bool empty = Module1.aas((ValmeVex.bd*)m_geometry);
+bool empty = Module1.GeometryIsEmpty(m_geometry);
             GC.KeepAlive(this);
             return empty;
         }

@@ -3,9 +3,9 @@
  * build it point by point, reverse it, copy out one contour and compare it with a map object.
  * Every operation passes the raw pointer to a native routine and then calls GC.KeepAlive. That
  * keeps the wrapper, and with it the finalizer that frees the block, alive until the native call
- * returns. The four map-object tests run the same native test, Module1.avj, and differ only in
- * which results they accept. Dispose frees the block at once and cancels finalization; without it
- * the finalizer frees the block.
+ * returns. The four map-object tests run the same native test, Module1.IntersectionType, and
+ * differ only in which results they accept. Dispose frees the block at once and cancels
+ * finalization; without it the finalizer frees the block.
  */
 using System;
 using System.Runtime.ExceptionServices;
@@ -32,9 +32,9 @@ namespace BriroTor
         /// </summary>
         public unsafe Geometry(CoordType aCoordType, [MarshalAs(UnmanagedType.U1)] System.Boolean aClosed)
         {
-            ValmeVex.Geometry* t = ( ValmeVex.Geometry* )Module1.@new( 32u );
-            Module1.ConstructGeometry( ( ValmeVex.bd* )t, ( ValmeVex.CoordType )aCoordType, aClosed );
-            this.m_geometry = t;
+            ValmeVex.Geometry* geometry = ( ValmeVex.Geometry* )Module1.@new( 32u );
+            Module1.ConstructGeometry( geometry, ( ValmeVex.CoordType )aCoordType, aClosed );
+            this.m_geometry = geometry;
             System.GC.KeepAlive( this );
         }
 
@@ -51,37 +51,34 @@ namespace BriroTor
             // throws.
             if ( aContourIndex >= 0 && aContourIndex < aOther.ContourCount() )
             {
-                // A raw 32-byte block, in which Module1.acz builds the native geometry from
-                // aOther's geometry and the contour index.
-                ValmeVex.Geometry* t = ( ValmeVex.Geometry* )Module1.@new( 32u );
-                System.Boolean @if = false;
-                ValmeVex.Geometry* @as;
-                ValmeVex.Geometry* by;
+                // A raw 32-byte block, in which Module1.ConstructGeometryFromContour builds the
+                // native geometry from aOther's geometry and the contour index.
+                ValmeVex.Geometry* memory = ( ValmeVex.Geometry* )Module1.@new( 32u );
+                System.Boolean constructed = false;
+                ValmeVex.Geometry* geometry;
                 try
                 {
-                    if ( t != null )
+                    if ( memory != null )
                     {
-                        ValmeVex.bd* @do = ( ValmeVex.bd* )aOther.m_geometry;
-                        Module1.acz( ( ValmeVex.bd* )t, @do, ( System.UInt64 )aContourIndex );
-                        @as = t;
+                        Module1.ConstructGeometryFromContour( memory, aOther.m_geometry, ( System.UInt64 )aContourIndex );
+                        geometry = memory;
                     }
                     else
                     {
-                        @as = null;
+                        geometry = null;
                     }
-                    by = @as;
-                    @if = true;
+                    constructed = true;
                 }
                 finally
                 {
-                    // If acz throws, the flag stays false and the raw block is released here so it
-                    // does not leak; on success ownership passes to m_geometry.
-                    if ( ! @if )
+                    // If the native constructor throws, the flag stays false and the raw block is
+                    // released here so it does not leak; on success ownership passes to m_geometry.
+                    if ( ! constructed )
                     {
-                        Module1.delete( ( void* )t, 32u );
+                        Module1.delete( memory, 32u );
                     }
                 }
-                this.m_geometry = by;
+                this.m_geometry = geometry;
             }
             else
             {
@@ -94,42 +91,34 @@ namespace BriroTor
             // The first two 8-byte words of the native geometry are the addresses of the start and
             // the end of its 24-byte contour entries.
             System.Int64* contours = ( System.Int64* )this.m_geometry;
-            System.Int32 t = ( System.Int32 )( ( contours[1] - contours[0] ) / 24 );
+            System.Int32 count = ( System.Int32 )( ( contours[1] - contours[0] ) / 24 );
             System.GC.KeepAlive( this );
-            return t;
+            return count;
         }
         
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe System.Boolean ContourIsOuter(System.Int32 aIndex)
         {
-            System.Int32 t;
             // The first eight bytes of the native geometry are read as an address of 24-byte
-            // contour entries, so index 2 addresses the entry 48 bytes in. A positive Module1.agc
-            // result means the contour is outer, and the index is used as given.
-            if ( Module1.agc( ( System.Int64 )aIndex * 24L + *( System.Int64* )this.m_geometry ) > 0 )
-            {
-                t = 1;
-            }
-            else
-            {
-                t = 0;
-            }
+            // contour entries, so index 2 addresses the entry 48 bytes in. A positive
+            // Module1.ContourArea result means the contour is outer, and the index is used as given.
+            System.Boolean outer = Module1.ContourArea( aIndex * 24L + *( System.Int64* )this.m_geometry ) > 0;
             System.GC.KeepAlive( this );
-            return ( System.Byte )t != 0;
+            return outer;
         }
         
         public unsafe void AppendPoint(System.Double aX, System.Double aY, PointType aPointType)
         {
             // The point type is cast by value to the native enum, so both enums must number their
             // members alike.
-            Module1.afb( ( ValmeVex.bd* )this.m_geometry, aX, aY, ( ValmeVex.PointType )aPointType );
+            Module1.AppendPoint( this.m_geometry, aX, aY, ( ValmeVex.PointType )aPointType );
             System.GC.KeepAlive( this );
         }
         
         public unsafe void AppendPoint(System.Double aX, System.Double aY)
         {
             // Calls the native overload that takes no point type.
-            Module1.afb( ( ValmeVex.bd* )this.m_geometry, aX, aY );
+            Module1.AppendPoint( this.m_geometry, aX, aY );
             System.GC.KeepAlive( this );
         }
         
@@ -138,11 +127,7 @@ namespace BriroTor
             // A null point is ignored without any error.
             if ( aPoint != null )
             {
-                ValmeVex.Geometry* @do = this.m_geometry;
-                PointType t = aPoint.Type;
-                System.Double @as = aPoint.Y;
-                System.Double by = aPoint.X;
-                Module1.afb( ( ValmeVex.bd* )@do, by, @as, ( ValmeVex.PointType )t );
+                Module1.AppendPoint( this.m_geometry, aPoint.X, aPoint.Y, ( ValmeVex.PointType )aPoint.Type );
             }
             System.GC.KeepAlive( this );
         }
@@ -152,10 +137,7 @@ namespace BriroTor
             // A null point is ignored without any error.
             if ( aPoint != null )
             {
-                ValmeVex.Geometry* t = this.m_geometry;
-                System.Double y = aPoint.Y;
-                System.Double x = aPoint.X;
-                Module1.afb( ( ValmeVex.bd* )t, x, y );
+                Module1.AppendPoint( this.m_geometry, aPoint.X, aPoint.Y );
             }
             System.GC.KeepAlive( this );
         }
@@ -163,7 +145,7 @@ namespace BriroTor
         public unsafe void Reverse()
         {
             // Reverses the native geometry in place.
-            Module1.afa( ( ValmeVex.bd* )this.m_geometry );
+            Module1.ReverseGeometry( this.m_geometry );
             System.GC.KeepAlive( this );
         }
         
@@ -174,73 +156,73 @@ namespace BriroTor
                 // A null map object returns Unknown without calling native code.
                 return PathIntersectionType.Unknown;
             }
-            ValmeVex.PathIntersectionType t = Module1.avj( this.m_geometry, aMapObject.m_map_object );
+            ValmeVex.PathIntersectionType type = Module1.IntersectionType( this.m_geometry, aMapObject.m_map_object );
             System.GC.KeepAlive( this );
             // Cast by value, so the managed PathIntersectionType must keep the native numbering.
-            return ( PathIntersectionType )t;
+            return ( PathIntersectionType )type;
         }
         
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe System.Boolean Intersects(MapObject aMapObject)
         {
-            System.Int32 t = 0;
+            System.Boolean intersects = false;
             if ( aMapObject != null )
             {
-                ValmeVex.PathIntersectionType type = Module1.avj( this.m_geometry, aMapObject.m_map_object );
+                ValmeVex.PathIntersectionType type = Module1.IntersectionType( this.m_geometry, aMapObject.m_map_object );
                 // Any actual relation counts, either containment included; only no_intersection
                 // and unknown give false.
                 if ( type != ValmeVex.PathIntersectionType.no_intersection && type != ValmeVex.PathIntersectionType.unknown )
                 {
-                    t = 1;
+                    intersects = true;
                 }
             }
             System.GC.KeepAlive( this );
-            return t != 0;
+            return intersects;
         }
         
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe System.Boolean Contains(MapObject aMapObject)
         {
-            System.Int32 t = 0;
+            System.Boolean contains = false;
             if ( aMapObject != null )
             {
                 // True only when the map object lies inside this geometry.
-                if ( Module1.avj( this.m_geometry, aMapObject.m_map_object ) == ValmeVex.PathIntersectionType.outer_object_contained_in_geometry )
+                if ( Module1.IntersectionType( this.m_geometry, aMapObject.m_map_object ) == ValmeVex.PathIntersectionType.outer_object_contained_in_geometry )
                 {
-                    t = 1;
+                    contains = true;
                 }
             }
             System.GC.KeepAlive( this );
-            return t != 0;
+            return contains;
         }
         
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe System.Boolean Contained(MapObject aMapObject)
         {
-            System.Int32 t = 0;
+            System.Boolean contained = false;
             if ( aMapObject != null )
             {
                 // True only when the map object encloses this geometry.
-                if ( Module1.avj( this.m_geometry, aMapObject.m_map_object ) == ValmeVex.PathIntersectionType.outer_object_contains_geometry )
+                if ( Module1.IntersectionType( this.m_geometry, aMapObject.m_map_object ) == ValmeVex.PathIntersectionType.outer_object_contains_geometry )
                 {
-                    t = 1;
+                    contained = true;
                 }
             }
             System.GC.KeepAlive( this );
-            return t != 0;
+            return contained;
         }
         
         /// <summary>
-        /// The finalizer path: tears down the native geometry with Module1.ahi and then frees its
-        /// 32 bytes.
+        /// The finalizer path: tears down the native geometry with Module1.DestroyContours and then
+        /// frees its 32 bytes.
         /// </summary>
         private unsafe void FinalizeGeometry()
         {
-            ValmeVex.Geometry* t = this.m_geometry;
-            if ( t != null )
+            ValmeVex.Geometry* geometry = this.m_geometry;
+            if ( geometry != null )
             {
-                Module1.ahi( ( std.dj* )t );
-                Module1.delete( ( void* )t, 32u );
+                Module1.DestroyContours( ( std.vector* )geometry );
+                Module1.delete( geometry, 32u );
             }
             System.GC.KeepAlive( this );
         }
@@ -250,22 +232,22 @@ namespace BriroTor
         /// </summary>
         private unsafe void DeleteGeometry()
         {
-            ValmeVex.Geometry* t = this.m_geometry;
-            if ( t != null )
+            ValmeVex.Geometry* geometry = this.m_geometry;
+            if ( geometry != null )
             {
-                Module1.ahi( ( std.dj* )t );
-                Module1.delete( ( void* )t, 32u );
+                Module1.DestroyContours( ( std.vector* )geometry );
+                Module1.delete( geometry, 32u );
                 this.m_geometry = null;
             }
             System.GC.KeepAlive( this );
         }
         
         [HandleProcessCorruptedStateExceptions]
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] System.Boolean A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] System.Boolean disposing)
         {
             // true comes from Dispose() and false from the finalizer; both branches free the
             // native block.
-            if ( A_0 )
+            if ( disposing )
             {
                 this.DeleteGeometry();
             }

@@ -38,7 +38,7 @@ namespace BriroTor
             if (map_object != null)
             {
                 // The contours are freed before the 32-byte object itself.
-                Module1.ahi((std.dj*)map_object);
+                Module1.DestroyContours((std.vector*)map_object);
                 Module1.delete((void*)map_object, 32UL);
                 m_map_object = null;
             }

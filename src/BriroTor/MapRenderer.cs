@@ -43,7 +43,7 @@ namespace BriroTor
                 {
                     void* window_handle = aWindowHandle.ToPointer();
                     ValmeVex.Framework* framework = aFramework.GetFramework();
-                    renderer = Module1.aph(memory, framework, window_handle);
+                    renderer = Module1.ConstructMapRenderer(memory, framework, window_handle);
                     constructed = true;
                 }
                 else
@@ -78,7 +78,7 @@ namespace BriroTor
             if (map_renderer != null)
             {
                 // The native teardown runs first, and only then is the 16 bytes freed.
-                Module1.api(map_renderer);
+                Module1.DestroyMapRenderer(map_renderer);
                 Module1.delete((void*)map_renderer, 16UL);
                 this.m_map_renderer = null;
             }
@@ -87,14 +87,14 @@ namespace BriroTor
 
         public unsafe void Draw()
         {
-            Module1.apj(this.m_map_renderer);
+            Module1.DrawMap(this.m_map_renderer);
             GC.KeepAlive(this);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool Valid()
         {
-            bool flag = Module1.apk(this.m_map_renderer);
+            bool flag = Module1.MapRendererValid(this.m_map_renderer);
             GC.KeepAlive(this);
             return flag;
         }
@@ -102,7 +102,7 @@ namespace BriroTor
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool Enable([MarshalAs(UnmanagedType.U1)] bool aEnable)
         {
-            bool result = Module1.apl(this.m_map_renderer, aEnable);
+            bool result = Module1.EnableMapRenderer(this.m_map_renderer, aEnable);
             GC.KeepAlive(this);
             return result;
         }
@@ -116,7 +116,7 @@ namespace BriroTor
             ValmeVex.MapRenderer* map_renderer = this.m_map_renderer;
             if (map_renderer != null)
             {
-                Module1.api(map_renderer);
+                Module1.DestroyMapRenderer(map_renderer);
                 Module1.delete((void*)map_renderer, 16UL);
             }
             GC.KeepAlive(this);

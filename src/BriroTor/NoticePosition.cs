@@ -25,7 +25,7 @@ namespace BriroTor
             {
                 if (memory != null)
                 {
-                    position = Module1.arn(memory, (ValmeVex.NoticeAnchor)aAnchor);
+                    position = Module1.ConstructNoticePosition(memory, (ValmeVex.NoticeAnchor)aAnchor);
                     flag = true;
                 }
                 else

@@ -25,15 +25,15 @@ namespace BriroTor
 
         /// <summary>
         /// Unlike MapRenderer, no framework reference is checked; a null m_route makes this a
-        /// no-op, otherwise the route goes to ahq and then to delete.
+        /// no-op, otherwise the route goes to DestroyRoute and then to delete.
         /// </summary>
         private unsafe void DestroyNative()
         {
             ValmeVex.Route* route = m_route;
             if (route != null)
             {
-                // ahq must see the route before delete releases its memory.
-                Module1.ahq(route);
+                // DestroyRoute must see the route before delete releases its memory.
+                Module1.DestroyRoute(route);
                 Module1.delete((void*)route, 16UL);
                 m_route = null;
             }
@@ -52,9 +52,9 @@ namespace BriroTor
             return rc;
         } }
         public unsafe double TollRoadDistance { get {
-            // Reads m_route->c and returns avf's result directly, so like Profile this needs a
-            // non-null route.
-            double rc = Module1.avf (m_route->c);
+            // Reads m_route->c and returns TollRoadDistance's result directly, so like Profile this
+            // needs a non-null route.
+            double rc = Module1.TollRoadDistance (m_route->c);
             GC.KeepAlive (this); // prevent finalizing (and freeing) managed object too soon
             return rc; } }
 
@@ -70,7 +70,7 @@ namespace BriroTor
             ValmeVex.Route* route = m_route;
             if (route != null)
             {
-                Module1.ahq(route);
+                Module1.DestroyRoute(route);
                 Module1.delete((void*)route, 16UL);
                 m_route = null;
             }
