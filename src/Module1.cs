@@ -18,7 +18,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     [SecurityCritical]
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-    internal unsafe static void InitializeLanguageSupport(b.LanguageSupport* languageSupport)
+    internal unsafe static void InitializeLanguageSupport(CrtImplementationDetails.LanguageSupport* languageSupport)
     {
         var initialized = false;
         RuntimeHelpers.PrepareConstrainedRegions();
@@ -26,7 +26,7 @@ internal partial class Module1
         {
             // The slot must already hold a GCHandle from AllocateHandle; this stores the message
             // string as its target.
-            Module1.SetHandleString((fx*)languageSupport, "The C++ module failed to load.\n");
+            Module1.SetHandleString((gcroot*)languageSupport, "The C++ module failed to load.\n");
             // The increment sits in a finally block inside a constrained region so it cannot be
             // cut off by a thread abort halfway.
             RuntimeHelpers.PrepareConstrainedRegions();
@@ -35,31 +35,32 @@ internal partial class Module1
             }
             finally
             {
-                Interlocked.Increment(ref sn);
-                // Set together with the increment, so the catch blocks only call anw when the
-                // count was really raised.
+                Interlocked.Increment(ref __initialized_modules);
+                // Set together with the increment, so the catch blocks only call
+                // CleanupLanguageSupport when the count was really raised.
                 initialized = true;
             }
-            anr(languageSupport);
+            InitializeNative(languageSupport);
         }
         catch (Exception exception)
         {
-            // anw runs only if initialization had started, so a failure before the increment skips
-            // it.
+            // CleanupLanguageSupport runs only if initialization had started, so a failure before
+            // the increment skips it.
             if (initialized)
             {
-                anw(languageSupport, exception);
+                CleanupLanguageSupport(languageSupport, exception);
             }
-            // ams always receives the message stored at the start, whichever path failed.
-            ams(GetHandleString((fx*)languageSupport), exception);
+            // ThrowModuleLoadException always receives the message stored at the start, whichever
+            // path failed.
+            ThrowModuleLoadException(GetHandleString((gcroot*)languageSupport), exception);
         }
         catch
         {
             if (initialized)
             {
-                anw(languageSupport, null);
+                CleanupLanguageSupport(languageSupport, null);
             }
-            ams(GetHandleString((fx*)languageSupport), null);
+            ThrowModuleLoadException(GetHandleString((gcroot*)languageSupport), null);
         }
     }
     /// <summary>
@@ -67,7 +68,7 @@ internal partial class Module1
     /// the slot must hold a live handle.
     /// </summary>
     [SecuritySafeCritical]
-    internal unsafe static string GetHandleString(fx* handleSlot)
+    internal unsafe static string GetHandleString(gcroot* handleSlot)
     {
         nint pointer = new IntPtr(*(long*)handleSlot);
         GCHandle handle = (GCHandle)pointer;
@@ -76,7 +77,7 @@ internal partial class Module1
     }
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal unsafe static fx* SetHandleString(fx* handleSlot, string text)
+    internal unsafe static gcroot* SetHandleString(gcroot* handleSlot, string text)
     {
         nint pointer = new IntPtr(*(long*)handleSlot);
         GCHandle handle = (GCHandle)pointer;
@@ -88,7 +89,7 @@ internal partial class Module1
     /// </summary>
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal unsafe static void FreeHandle(fx* handleSlot)
+    internal unsafe static void FreeHandle(gcroot* handleSlot)
     {
         nint pointer = new IntPtr(*(long*)handleSlot);
         GCHandle handle = (GCHandle)pointer;
@@ -101,7 +102,7 @@ internal partial class Module1
     /// </summary>
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal unsafe static fx* AllocateHandle(fx* handleSlot)
+    internal unsafe static gcroot* AllocateHandle(gcroot* handleSlot)
     {
         IntPtr pointer = (IntPtr)GCHandle.Alloc(null);
         *(long*)handleSlot = (long)pointer.ToPointer();
@@ -111,10 +112,11 @@ internal partial class Module1
     [SecurityCritical]
     internal unsafe static ValueType GetLockHandle()
     {
-        // A null tg means no lock handle exists, so null is returned in place of a GCHandle.
-        if (tg != null)
+        // A null __lock_handle means no lock handle exists, so null is returned in place of a
+        // GCHandle.
+        if (__lock_handle != null)
         {
-            nint pointer = new IntPtr(tg);
+            nint pointer = new IntPtr(__lock_handle);
             return (ValueType)GCHandle.FromIntPtr(pointer);
         }
         return null;
@@ -123,30 +125,20 @@ internal partial class Module1
     [SecurityCritical]
     internal unsafe static void ConstructLock(object value)
     {
-        // tg is cleared before aoh stores the new lock object.
-        tg = null;
-        Module1.aoh(value);
+        // __lock_handle is cleared before SetLock stores the new lock object.
+        __lock_handle = null;
+        Module1.SetLock(value);
     }
     [SecurityCritical]
     [DebuggerStepThrough]
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsLockInitialized()
     {
-        object lockObject = Module1.aoi();
-        int initialized;
-        if (lockObject == null)
-        {
-            initialized = 0;
-        }
-        else
-        {
-            initialized = 1;
-        }
-        return (byte)initialized != 0;
+        return Module1.GetLock() != null;
     }
     /// <summary>
-    /// Reference-counted: the first caller creates the lock object and resets th to 0, then every
-    /// caller adds one.
+    /// Reference-counted: the first caller creates the lock object and resets __lock_ref_count to 0,
+    /// then every caller adds one.
     /// </summary>
     [SecurityCritical]
     [DebuggerStepThrough]
@@ -155,20 +147,20 @@ internal partial class Module1
         if (!Module1.IsLockInitialized())
         {
             Module1.ConstructLock(new object());
-            th = 0;
+            __lock_ref_count = 0;
         }
-        th = th + 1;
+        __lock_ref_count = __lock_ref_count + 1;
     }
     [DebuggerStepThrough]
     [SecurityCritical]
     internal static void RemoveLockReference()
     {
-        // When the count reaches zero aoj runs; calls must pair with AddLockReference or the count
-        // goes negative.
-        th = th + -1;
-        if (th == 0)
+        // When the count reaches zero DestroyLock runs; calls must pair with AddLockReference or the
+        // count goes negative.
+        __lock_ref_count = __lock_ref_count + -1;
+        if (__lock_ref_count == 0)
         {
-            Module1.aoj();
+            Module1.DestroyLock();
         }
     }
     [DebuggerStepThrough]
@@ -189,15 +181,14 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal unsafe static int _initatexit_m()
     {
-        bool expected = true;
         int result = 0;
         // Returns 0 when the lock could not be set up, so nothing is allocated.
-        if (Module1.AllocateGlobalLock() == expected)
+        if (Module1.AllocateGlobalLock())
         {
             System.IntPtr memory = System.Runtime.InteropServices.Marshal.AllocHGlobal(256);
-            te = (delegate* <void>*)EncodePointer(memory.ToPointer());
-            ti = te;
-            tf = 32uL;
+            __onexitbegin_m = (delegate* <void>*)EncodePointer(memory.ToPointer());
+            __onexitend_m = __onexitbegin_m;
+            __exit_list_size = 32uL;
             result = 1;
         }
         return result;
@@ -206,8 +197,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal unsafe static int _initatexit_app_domain()
     {
-        bool expected = true;
-        if (Module1.AllocateGlobalLock() == expected)
+        if (Module1.AllocateGlobalLock())
         {
             System.IntPtr memory = System.Runtime.InteropServices.Marshal.AllocHGlobal(256);
             __onexitbegin_app_domain = (delegate* <void>*)EncodePointer(memory.ToPointer());
@@ -219,15 +209,13 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static ModuleHandle GetThisModuleHandle()
     {
-        return typeof(b.ThisModule).Module.ModuleHandle;
+        return typeof(CrtImplementationDetails.ThisModule).Module.ModuleHandle;
     }
     [SecurityCritical]
     [DebuggerStepThrough]
     internal unsafe static delegate* <void*> ResolveMethod(delegate* <void*> methodToken)
     {
-        IntPtr pointer;
-        var functionPointer = Module1.GetThisModuleHandle().ResolveMethodHandle((int)(nint)methodToken).GetFunctionPointer();
-        pointer = functionPointer;
+        IntPtr pointer = Module1.GetThisModuleHandle().ResolveMethodHandle((int)(nint)methodToken).GetFunctionPointer();
         return (delegate* <void*>)pointer.ToPointer();
     }
 }

@@ -10,7 +10,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Threading;
 
-namespace b
+namespace CrtImplementationDetails
 {
     /// <summary>The start-up state: its first 8 bytes are the slot of the handle of the load-failure message.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 8)]
@@ -24,24 +24,24 @@ namespace b
     }
 }
 
-/// <summary>A slot holding a GC handle as a 64-bit value.</summary>
+/// <summary>A slot holding a GC handle as a 64-bit value, as the C++ runtime's gcroot does.</summary>
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct fx
+internal struct gcroot
 {
 }
 
 internal unsafe partial class Module1
 {
     /// <summary>The number of started module instances.</summary>
-    internal static int sn;
+    internal static int __initialized_modules;
     /// <summary>The handle of the global lock object, as a pointer; null when there is none.</summary>
-    internal static void* tg;
+    internal static void* __lock_handle;
     /// <summary>The number of references to the global lock.</summary>
-    internal static int th;
+    internal static int __lock_ref_count;
     /// <summary>The process exit list: its start, its end and its size in entries.</summary>
-    internal static delegate* <void>* te;
-    internal static delegate* <void>* ti;
-    internal static ulong tf;
+    internal static delegate* <void>* __onexitbegin_m;
+    internal static delegate* <void>* __onexitend_m;
+    internal static ulong __exit_list_size;
     /// <summary>The application domain exit list: its start, its end and its size in entries.</summary>
     internal static delegate* <void>* __onexitbegin_app_domain;
     internal static delegate* <void>* __onexitend_app_domain;
@@ -51,21 +51,21 @@ internal unsafe partial class Module1
     [ModuleInitializer]
     internal static void StartModule()
     {
-        b.LanguageSupport* languageSupport = (b.LanguageSupport*)@new((ulong)sizeof(b.LanguageSupport));
-        AllocateHandle((fx*)languageSupport);
+        CrtImplementationDetails.LanguageSupport* languageSupport = (CrtImplementationDetails.LanguageSupport*)@new((ulong)sizeof(CrtImplementationDetails.LanguageSupport));
+        AllocateHandle((gcroot*)languageSupport);
         try
         {
             InitializeLanguageSupport(languageSupport);
         }
         finally
         {
-            FreeHandle((fx*)languageSupport);
-            delete(languageSupport, (ulong)sizeof(b.LanguageSupport));
+            FreeHandle((gcroot*)languageSupport);
+            delete(languageSupport, (ulong)sizeof(CrtImplementationDetails.LanguageSupport));
         }
     }
 
     /// <summary>The native set-up: the process and application domain exit lists.</summary>
-    internal static void anr(b.LanguageSupport* aLanguageSupport)
+    internal static void InitializeNative(CrtImplementationDetails.LanguageSupport* aLanguageSupport)
     {
         if (_initatexit_m() == 0)
             throw new OutOfMemoryException("the exit list could not be allocated");
@@ -73,38 +73,38 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Clean-up after a failed start: the start is no longer counted and the exit lists go.</summary>
-    internal static void anw(b.LanguageSupport* aLanguageSupport, Exception aException)
+    internal static void CleanupLanguageSupport(CrtImplementationDetails.LanguageSupport* aLanguageSupport, Exception aException)
     {
-        Interlocked.Decrement(ref sn);
-        Marshal.FreeHGlobal((IntPtr)te);
+        Interlocked.Decrement(ref __initialized_modules);
+        Marshal.FreeHGlobal((IntPtr)__onexitbegin_m);
         Marshal.FreeHGlobal((IntPtr)__onexitbegin_app_domain);
-        te = ti = __onexitbegin_app_domain = __onexitend_app_domain = null;
+        __onexitbegin_m = __onexitend_m = __onexitbegin_app_domain = __onexitend_app_domain = null;
     }
 
     /// <summary>Raises the module-load error with the stored message.</summary>
-    internal static void ams(string aMessage, Exception aException)
+    internal static void ThrowModuleLoadException(string aMessage, Exception aException)
     {
         throw new TypeLoadException(aMessage, aException);
     }
 
     /// <summary>Stores the global lock object behind a new handle.</summary>
-    internal static void aoh(object aLock)
+    internal static void SetLock(object aLock)
     {
-        tg = (void*)GCHandle.ToIntPtr(GCHandle.Alloc(aLock));
+        __lock_handle = (void*)GCHandle.ToIntPtr(GCHandle.Alloc(aLock));
     }
 
     /// <summary>Returns the global lock object, or null when there is none.</summary>
-    internal static object aoi()
+    internal static object GetLock()
     {
-        return tg != null ? GCHandle.FromIntPtr((IntPtr)tg).Target : null;
+        return __lock_handle != null ? GCHandle.FromIntPtr((IntPtr)__lock_handle).Target : null;
     }
 
     /// <summary>Frees the global lock object's handle.</summary>
-    internal static void aoj()
+    internal static void DestroyLock()
     {
-        if (tg != null)
-            GCHandle.FromIntPtr((IntPtr)tg).Free();
-        tg = null;
+        if (__lock_handle != null)
+            GCHandle.FromIntPtr((IntPtr)__lock_handle).Free();
+        __lock_handle = null;
     }
 
     /// <summary>Pointers are kept as they are: this platform has no pointer encoding.</summary>
@@ -114,13 +114,13 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Copies a 32-byte native value.</summary>
-    internal static void bte(std.l* aDestination, std.l* aSource)
+    internal static void Copy(std.l* aDestination, std.l* aSource)
     {
         Buffer.MemoryCopy(aSource, aDestination, 32, 32);
     }
 
     /// <summary>Copies a 32-byte native value.</summary>
-    internal static void cai(std.x* aDestination, std.x* aSource)
+    internal static void Copy(std.x* aDestination, std.x* aSource)
     {
         Buffer.MemoryCopy(aSource, aDestination, 32, 32);
     }
@@ -138,7 +138,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>The engine's error for a misused feature info, such as a route flag set on a non-route.</summary>
-    internal static void xi(int aCode)
+    internal static void RaiseEngineError(int aCode)
     {
         throw new InvalidOperationException("BriroTor engine error " + aCode + ": the feature info has the wrong layout for this field");
     }

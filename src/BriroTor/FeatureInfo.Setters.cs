@@ -9,8 +9,8 @@ namespace BriroTor
 public partial class FeatureInfo
 {
     /// <summary>
-    /// Flags change only on route features; for a non-route feature nothing changes and xi(66) is
-    /// called.
+    /// Flags change only on route features; for a non-route feature nothing changes and
+    /// RaiseEngineError(66) is called.
     /// </summary>
     internal void SetRouteFlag(uint aFlag, [MarshalAs(UnmanagedType.U1)] bool aValue)
     {
@@ -27,13 +27,13 @@ else
         }
 else
         {
-            Module1.xi(66);
+            Module1.RaiseEngineError(66);
         }
     }
     /// <summary>
     /// Writes aValue, shifted left by aShift, into the bits of aMask and leaves the other bits, on a
     /// feature of the layout aRoute names (route when true, non-route when false); on the other
-    /// layout nothing changes and xi(66) is called.
+    /// layout nothing changes and RaiseEngineError(66) is called.
     /// </summary>
     internal void SetField([MarshalAs(UnmanagedType.U1)] bool aRoute, uint aMask, int aShift, int aValue)
     {
@@ -43,7 +43,7 @@ if (this.Route == aRoute)
         }
 else
         {
-            Module1.xi(66);
+            Module1.RaiseEngineError(66);
         }
     }
 }

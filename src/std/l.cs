@@ -21,7 +21,7 @@ internal struct l
     {
 if (destination != null)
         {
-Module1.bte(destination, source);
+Module1.Copy(destination, source);
         }
     }
 

@@ -1,6 +1,6 @@
 /*
- * Declares a 32-byte native-layout value type x, whose static bfr passes both pointers to
- * Module1.cai.
+ * Declares a 32-byte native-layout value type x, whose static MarshalCopy passes both pointers to
+ * Module1.Copy.
  */
 namespace std
 {
@@ -12,13 +12,12 @@ namespace std
         private System.Int64 m_data;
         
         [System.Runtime.CompilerServices.SpecialName]
-        public static unsafe void bfr(x* A_0, x* A_1)
+        public static unsafe void MarshalCopy(x* destination, x* source)
         {
-            x* t = A_0;
-            // A null first pointer makes bfr do nothing.
-            if ( t != null )
+            // A null destination makes MarshalCopy do nothing.
+            if ( destination != null )
             {
-                Module1.cai( t, A_1 );
+                Module1.Copy( destination, source );
             }
         }
     }
