@@ -57,13 +57,13 @@ namespace ValmeVex
     }
 
     /// <summary>
-    /// A route (16 bytes): c is the address of the route's own block, laid out as described in
+    /// A route (16 bytes): Address is the address of the route's own block, laid out as described in
     /// Router.cs, with the route's profile 192 bytes in.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Size = 16)]
     internal unsafe struct Route
     {
-        public byte* c;
+        public byte* Address;
     }
 
     /// <summary>A segment of a route; nothing in the library makes one.</summary>

@@ -333,7 +333,7 @@ namespace ValmeVex
                 if (data != null)
                 {
                     route = (Route*)Module1.@new((ulong)sizeof(Route));
-                    byte* c = route->c = (byte*)Module1.@new(192 + (ulong)sizeof(RouteProfile));
+                    byte* c = route->Address = (byte*)Module1.@new(192 + (ulong)sizeof(RouteProfile));
                     *(double*)(c + 24) = data.Toll;
                     *(RouteProfile*)(c + 192) = aProfile;
                     SetCurrent(data);
@@ -651,7 +651,7 @@ internal unsafe partial class Module1
     /// <summary>Frees the route block of a route; the caller frees the 16-byte route itself.</summary>
     internal static void DestroyRoute(ValmeVex.Route* aRoute)
     {
-        delete(aRoute->c, 192 + (ulong)sizeof(ValmeVex.RouteProfile));
+        delete(aRoute->Address, 192 + (ulong)sizeof(ValmeVex.RouteProfile));
     }
 
     internal static void DeleteMatrix(ValmeVex.TimeAndDistanceMatrix* aMatrix)

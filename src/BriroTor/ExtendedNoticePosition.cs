@@ -11,20 +11,20 @@ namespace BriroTor
 
     public unsafe ExtendedNoticePosition(BriroTor.NoticePosition aBasePosition)
     {
-      this.m_position = (ValmeVex.ExtendedNoticePosition*) null;
+      this.m_position = null;
       // Allocates exactly 40 bytes, matching the declared size of the native layout; delete must
       // be passed the same size.
-      ValmeVex.ExtendedNoticePosition* memory = (ValmeVex.ExtendedNoticePosition*) global::Module1.@new(40UL);
+      ValmeVex.ExtendedNoticePosition* memory = (ValmeVex.ExtendedNoticePosition*) Module1.@new(40UL);
       bool constructed = false;
-      ValmeVex.ExtendedNoticePosition* @new;
+      ValmeVex.ExtendedNoticePosition* position;
       try
       {
         // A null allocation leaves the wrapper holding a null pointer instead of calling the
         // constructor.
         if (memory != null)
-          @new = global::Module1.ConstructExtendedNoticePosition(memory, (ValmeVex.NoticePosition) aBasePosition);
+          position = Module1.ConstructExtendedNoticePosition(memory, (ValmeVex.NoticePosition) aBasePosition);
         else
-          @new = (ValmeVex.ExtendedNoticePosition*) null;
+          position = null;
         constructed = true;
       }
       finally
@@ -32,18 +32,18 @@ namespace BriroTor
         // Frees the raw block only if the constructor call threw, so a failed construction does
         // not leak.
         if (!constructed)
-          global::Module1.delete((void*) memory, 40UL);
+          Module1.delete(memory, 40UL);
       }
-      this.m_position = @new;
+      this.m_position = position;
       // Keeps this object reachable until the pointer is stored.
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
 
     private unsafe void ReleaseNative()
     {
-      global::Module1.delete((void*) this.m_position, 40UL);
-      this.m_position = (ValmeVex.ExtendedNoticePosition*) null;
-      GC.KeepAlive((object) this);
+      Module1.delete(this.m_position, 40UL);
+      this.m_position = null;
+      GC.KeepAlive(this);
     }
 
     /// <summary>
@@ -55,9 +55,9 @@ namespace BriroTor
     {
       if (disposing)
       {
-        global::Module1.delete((void*) this.m_position, 40UL);
-        this.m_position = (ValmeVex.ExtendedNoticePosition*) null;
-        GC.KeepAlive((object) this);
+        Module1.delete(this.m_position, 40UL);
+        this.m_position = null;
+        GC.KeepAlive(this);
       }
       else
         this.ReleaseNative();
@@ -72,8 +72,8 @@ namespace BriroTor
     {
       this.Dispose(true);
       // The native object is already freed, so finalization is skipped.
-      GC.SuppressFinalize((object) this);
-      GC.KeepAlive((object) this);
+      GC.SuppressFinalize(this);
+      GC.KeepAlive(this);
     }
   }
 }

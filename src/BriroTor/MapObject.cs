@@ -39,7 +39,7 @@ namespace BriroTor
             {
                 // The contours are freed before the 32-byte object itself.
                 Module1.DestroyContours((std.vector*)map_object);
-                Module1.delete((void*)map_object, 32UL);
+                Module1.delete(map_object, 32UL);
                 m_map_object = null;
             }
             GC.KeepAlive(this);

@@ -58,7 +58,7 @@ namespace BriroTor
             {
                 if (!constructed)
                 {
-                    Module1.delete((void*)memory, 16UL);
+                    Module1.delete(memory, 16UL);
                 }
             }
             this.m_map_renderer = renderer;
@@ -79,7 +79,7 @@ namespace BriroTor
             {
                 // The native teardown runs first, and only then is the 16 bytes freed.
                 Module1.DestroyMapRenderer(map_renderer);
-                Module1.delete((void*)map_renderer, 16UL);
+                Module1.delete(map_renderer, 16UL);
                 this.m_map_renderer = null;
             }
             GC.KeepAlive(this);
@@ -94,9 +94,9 @@ namespace BriroTor
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool Valid()
         {
-            bool flag = Module1.MapRendererValid(this.m_map_renderer);
+            bool valid = Module1.MapRendererValid(this.m_map_renderer);
             GC.KeepAlive(this);
-            return flag;
+            return valid;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -117,7 +117,7 @@ namespace BriroTor
             if (map_renderer != null)
             {
                 Module1.DestroyMapRenderer(map_renderer);
-                Module1.delete((void*)map_renderer, 16UL);
+                Module1.delete(map_renderer, 16UL);
             }
             GC.KeepAlive(this);
         }

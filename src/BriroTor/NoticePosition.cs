@@ -19,27 +19,27 @@ namespace BriroTor
             m_position = null;
             // 56 must match the size passed to every delete below.
             ValmeVex.NoticePosition* memory = (ValmeVex.NoticePosition*)Module1.@new(56UL);
-            bool flag = false;
+            bool constructed = false;
             ValmeVex.NoticePosition* position;
             try
             {
                 if (memory != null)
                 {
                     position = Module1.ConstructNoticePosition(memory, (ValmeVex.NoticeAnchor)aAnchor);
-                    flag = true;
+                    constructed = true;
                 }
                 else
                 {
                     position = null;
-                    flag = true;
+                    constructed = true;
                 }
             }
             finally
             {
                 // Frees the raw memory only when the native constructor threw.
-                if (!flag)
+                if (!constructed)
                 {
-                    Module1.delete((void*)memory, 56UL);
+                    Module1.delete(memory, 56UL);
                 }
             }
             m_position = position;
@@ -49,13 +49,13 @@ namespace BriroTor
         private unsafe void DestroyNative()
         {
             // Frees without a null check, relying on delete accepting null.
-            Module1.delete((void*)m_position, 56UL);
+            Module1.delete(m_position, 56UL);
             GC.KeepAlive(this);
         }
 
         private unsafe void FinalizeNative()
         {
-            Module1.delete((void*)m_position, 56UL);
+            Module1.delete(m_position, 56UL);
             GC.KeepAlive(this);
         }
 
@@ -64,7 +64,7 @@ namespace BriroTor
         {
             if (disposing)
             {
-                Module1.delete((void*)m_position, 56UL);
+                Module1.delete(m_position, 56UL);
                 m_position = null;
                 GC.KeepAlive(this);
             }

@@ -34,7 +34,7 @@ namespace BriroTor
             {
                 // DestroyRoute must see the route before delete releases its memory.
                 Module1.DestroyRoute(route);
-                Module1.delete((void*)route, 16UL);
+                Module1.delete(route, 16UL);
                 m_route = null;
             }
             GC.KeepAlive (this); // prevent finalizing (and freeing) managed object too soon
@@ -42,19 +42,19 @@ namespace BriroTor
 
         /// <summary>
         /// Each read builds a new RouteProfile and calls Set with an address computed from
-        /// m_route-&gt;c plus 192, so two reads give two distinct objects; m_route is dereferenced
-        /// with no null check.
+        /// m_route-&gt;Address plus 192, so two reads give two distinct objects; m_route is
+        /// dereferenced with no null check.
         /// </summary>
         public unsafe RouteProfile Profile { get {
             RouteProfile rc = new RouteProfile ();
-            rc.Set ((long)m_route->c + 192);
+            rc.Set ((long)m_route->Address + 192);
             GC.KeepAlive (this); // prevent finalizing (and freeing) managed object too soon
             return rc;
         } }
         public unsafe double TollRoadDistance { get {
-            // Reads m_route->c and returns TollRoadDistance's result directly, so like Profile this
-            // needs a non-null route.
-            double rc = Module1.TollRoadDistance (m_route->c);
+            // Reads m_route->Address and returns TollRoadDistance's result directly, so like
+            // Profile this needs a non-null route.
+            double rc = Module1.TollRoadDistance (m_route->Address);
             GC.KeepAlive (this); // prevent finalizing (and freeing) managed object too soon
             return rc; } }
 
@@ -71,7 +71,7 @@ namespace BriroTor
             if (route != null)
             {
                 Module1.DestroyRoute(route);
-                Module1.delete((void*)route, 16UL);
+                Module1.delete(route, 16UL);
                 m_route = null;
             }
             GC.KeepAlive (this); // prevent finalizing (and freeing) managed object too soon

@@ -434,7 +434,7 @@ public partial class Framework : IDisposable
 		if (m_error == (uint)Result.Success)
 			m_framework = framework;
 		else
-			Module1.delete((void*)framework, 8UL);
+			Module1.delete(framework, 8UL);
 		GC.KeepAlive(this);
 		}
 
@@ -664,9 +664,9 @@ public partial class Framework : IDisposable
 		get
 			{
 			// The value is returned as given by the native side.
-			double scaleDenominator10 = NativeFramework.ScaleDenominatorInView(m_framework);
+			double scaleDenominator = NativeFramework.ScaleDenominatorInView(m_framework);
 			GC.KeepAlive(this);
-			return scaleDenominator10;
+			return scaleDenominator;
 			}
 		}
 
@@ -863,10 +863,10 @@ public partial class Framework : IDisposable
 	[return: MarshalAs(UnmanagedType.U1)]
 	public unsafe bool ClipBackgroundToMapBounds([MarshalAs(UnmanagedType.U1)] bool aEnable)
 		{
-		bool c = NativeFramework.ClipBackgroundToMapBounds(m_framework, aEnable);
+		bool previous = NativeFramework.ClipBackgroundToMapBounds(m_framework, aEnable);
 		// The previous setting is returned, so a caller can restore it later.
 		GC.KeepAlive(this);
-		return c;
+		return previous;
 		}
 
 	/// <summary>
@@ -1551,7 +1551,7 @@ public partial class Framework : IDisposable
 		if (framework != null)
 			{
 			NativeFramework.Destroy(framework);
-			Module1.delete((void*)framework, 8UL);
+			Module1.delete(framework, 8UL);
 			m_framework = null;
 			}
 		GC.KeepAlive(this);
