@@ -58,9 +58,9 @@ namespace BriroTor
         /// </summary>
         public const System.Int32 KRouteAccessNormal = 939524096;
         /// <summary>
-        /// Internal layout constants assigned in the static constructor; the property bodies use
-        /// the same numbers as literals, so changing a value here does not change what they read or
-        /// write.
+        /// Internal layout constants assigned in the static constructor. The property bodies test
+        /// and write the discriminator, masks and flags through these names; their shifts are
+        /// literals of the same values.
         /// </summary>
         internal static System.UInt32 KDiscriminatorMask;
         internal static System.UInt32 KDiscriminatorNonRoute;
@@ -106,7 +106,7 @@ namespace BriroTor
                 System.GC.KeepAlive( this );
                 // The low two bits are cast straight to FeatureDiscriminator, so the enum values
                 // are matched by number, 0 to 3.
-                return ( FeatureDiscriminator )( t & 3 );
+                return ( FeatureDiscriminator )( t & KDiscriminatorMask );
             }
         }
         
@@ -120,7 +120,7 @@ namespace BriroTor
                 System.Int32 @as;
                 // Any non-zero discriminator counts as a route, so bridges and tunnels are routes
                 // too and every route-only property applies to them.
-                if ( ( t & 3 ) == 0 )
+                if ( ( t & KDiscriminatorMask ) == KDiscriminatorNonRoute )
                 {
                     @as = 0;
                 }
@@ -129,7 +129,7 @@ namespace BriroTor
                     @as = 1;
                 }
                 System.GC.KeepAlive( this );
-                return ( System.Byte )@as != 0;
+                return @as != 0;
             }
         }
         
@@ -141,9 +141,9 @@ namespace BriroTor
                 System.UInt32 t = m_value;
                 System.GC.KeepAlive( this );
                 // Only discriminator 2 is a tunnel; a plain route, value 3, is not.
-                System.Boolean @as = ( t & 3 ) == 2;
+                System.Boolean @as = ( t & KDiscriminatorMask ) == KDiscriminatorTunnel;
                 System.GC.KeepAlive( this );
-                return ( System.Byte )( @as ? 1 : 0 ) != 0;
+                return @as;
             }
         }
         
@@ -155,9 +155,9 @@ namespace BriroTor
                 System.UInt32 t = m_value;
                 System.GC.KeepAlive( this );
                 // Only discriminator 1 is a bridge.
-                System.Boolean @as = ( t & 3 ) == 1;
+                System.Boolean @as = ( t & KDiscriminatorMask ) == KDiscriminatorBridge;
                 System.GC.KeepAlive( this );
-                return ( System.Byte )( @as ? 1 : 0 ) != 0;
+                return @as;
             }
         }
         
@@ -208,9 +208,9 @@ namespace BriroTor
                     t = by;
                 }
                 // Masking with 15 keeps the low nibble of a negative value: -3 gives nibble 13,
-                // which is stored as 52 in bits 2-5, while ~60 keeps every other bit of the old
-                // word.
-                m_value = ( ( System.UInt32 )t & 15 ) << 2 | ( @as & ~60u );
+                // which is stored as 52 in bits 2-5, while ~KLevelMask keeps every other bit of the
+                // old word.
+                m_value = ( ( System.UInt32 )t & 15 ) << 2 | ( @as & ~KLevelMask );
             }
         }
         
@@ -222,7 +222,7 @@ namespace BriroTor
                 System.GC.KeepAlive( this );
                 System.UInt32 by = t;
                 System.Int32 @do;
-                if ( ( t & 3 ) == 0 )
+                if ( ( t & KDiscriminatorMask ) == KDiscriminatorNonRoute )
                 {
                     @do = 0;
                 }
@@ -230,21 +230,20 @@ namespace BriroTor
                 {
                     @do = 1;
                 }
-                System.Int32 @if;
-                if ( ( System.Byte )@do == 0 )
+                System.UInt32 @as;
+                if ( @do == 0 )
                 {
                     // Non-routes use mask 2097088, bits 6-20, and routes use 1984, bits 6-10. Both
                     // masks are shifted down by 6 along with the word, so a route word 3 + (5 <<
                     // 6) = 323 gives 323 >> 6 = 5, and 5 & 31 yields Type 5.
-                    @if = 2097088;
+                    @as = KNonRouteTypeMask;
                 }
                 else
                 {
-                    @if = 1984;
+                    @as = KRouteTypeMask;
                 }
-                System.UInt32 @as = ( System.UInt32 )@if;
                 System.GC.KeepAlive( this );
-                return ( FeatureType )( ( System.UInt16 )( by >> 6 ) & ( System.UInt16 )( @as >> 6 ) );
+                return ( FeatureType )( ( by >> 6 ) & ( @as >> 6 ) );
             }
         }
         
@@ -257,7 +256,7 @@ namespace BriroTor
                 System.UInt32 @as = m_value;
                 System.GC.KeepAlive( this );
                 System.Int32 by;
-                if ( ( @as & 3 ) == 0 )
+                if ( ( @as & KDiscriminatorMask ) == KDiscriminatorNonRoute )
                 {
                     by = 0;
                 }
@@ -267,7 +266,7 @@ namespace BriroTor
                 }
                 // OneWay is bit 11, reported only for route kinds; on a non-route that bit is part
                 // of Type.
-                if ( ( System.Byte )by != 0 && ( @as & 2048 ) != 0 )
+                if ( by != 0 && ( @as & KRouteOneWayFlag ) != 0 )
                 {
                     t = 1;
                 }
@@ -276,14 +275,14 @@ namespace BriroTor
                     t = 0;
                 }
                 System.GC.KeepAlive( this );
-                return ( System.Byte )t != 0;
+                return t != 0;
             }
             [param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             set
             {
                 // Writes bit 11 through SetRouteFlag, the setter this class uses for single route
                 // flags.
-                SetRouteFlag( 2048, value );
+                SetRouteFlag( KRouteOneWayFlag, value );
             }
         }
         
@@ -295,7 +294,7 @@ namespace BriroTor
                 System.UInt32 t = m_value;
                 System.GC.KeepAlive( this );
                 System.Int32 @as;
-                if ( ( t & 3 ) == 0 )
+                if ( ( t & KDiscriminatorMask ) == KDiscriminatorNonRoute )
                 {
                     @as = 0;
                 }
@@ -304,7 +303,7 @@ namespace BriroTor
                     @as = 1;
                 }
                 System.UInt32 by;
-                if ( ( System.Byte )@as == 1 )
+                if ( @as == 1 )
                 {
                     by = t & 67110912;
                 }
@@ -314,9 +313,9 @@ namespace BriroTor
                 }
                 // The mask 67110912 keeps bit 11 (one-way) and bit 26 together; forward means
                 // exactly 2048, that is, one-way with bit 26 clear.
-                System.Boolean @do = by == 2048;
+                System.Boolean @do = by == KRouteOneWayFlag;
                 System.GC.KeepAlive( this );
-                return ( System.Byte )( @do ? 1 : 0 ) != 0;
+                return @do;
             }
         }
         
@@ -328,7 +327,7 @@ namespace BriroTor
                 System.UInt32 t = m_value;
                 System.GC.KeepAlive( this );
                 System.Int32 @as;
-                if ( ( t & 3 ) == 0 )
+                if ( ( t & KDiscriminatorMask ) == KDiscriminatorNonRoute )
                 {
                     @as = 0;
                 }
@@ -337,7 +336,7 @@ namespace BriroTor
                     @as = 1;
                 }
                 System.UInt32 by;
-                if ( ( System.Byte )@as == 1 )
+                if ( @as == 1 )
                 {
                     by = t & 67110912;
                 }
@@ -349,7 +348,7 @@ namespace BriroTor
                 // forward nor backward.
                 System.Boolean @do = by == 67110912;
                 System.GC.KeepAlive( this );
-                return ( System.Byte )( @do ? 1 : 0 ) != 0;
+                return @do;
             }
         }
         
@@ -362,7 +361,7 @@ namespace BriroTor
                 System.UInt32 @as = m_value;
                 System.GC.KeepAlive( this );
                 System.Int32 by;
-                if ( ( @as & 3 ) == 0 )
+                if ( ( @as & KDiscriminatorMask ) == KDiscriminatorNonRoute )
                 {
                     by = 0;
                 }
@@ -371,7 +370,7 @@ namespace BriroTor
                     by = 1;
                 }
                 // A set bit 12 on a route kind means drive on left.
-                if ( ( System.Byte )by != 0 && ( @as & 4096 ) != 0 )
+                if ( by != 0 && ( @as & KRouteDriveOnLeftFlag ) != 0 )
                 {
                     t = 1;
                 }
@@ -380,12 +379,12 @@ namespace BriroTor
                     t = 0;
                 }
                 System.GC.KeepAlive( this );
-                return ( System.Byte )t != 0;
+                return t != 0;
             }
             [param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             set
             {
-                SetRouteFlag( 4096, value );
+                SetRouteFlag( KRouteDriveOnLeftFlag, value );
             }
         }
         
@@ -398,7 +397,7 @@ namespace BriroTor
                 System.UInt32 @as = m_value;
                 System.GC.KeepAlive( this );
                 System.Int32 by;
-                if ( ( @as & 3 ) == 0 )
+                if ( ( @as & KDiscriminatorMask ) == KDiscriminatorNonRoute )
                 {
                     by = 0;
                 }
@@ -406,7 +405,7 @@ namespace BriroTor
                 {
                     by = 1;
                 }
-                if ( ( System.Byte )by != 0 && ( @as & 4096 ) != 0 )
+                if ( by != 0 && ( @as & KRouteDriveOnLeftFlag ) != 0 )
                 {
                     t = 1;
                 }
@@ -416,17 +415,16 @@ namespace BriroTor
                 }
                 // This is the negation of the DriveOnLeft test, so every non-route reports true
                 // here.
-                System.Boolean @do = ( System.Byte )t == 0;
+                System.Boolean @do = t == 0;
                 System.GC.KeepAlive( this );
-                return ( System.Byte )( @do ? 1 : 0 ) != 0;
+                return @do;
             }
             [param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             set
             {
                 // Writes bit 12 with the opposite value, so on routes DriveOnRight and DriveOnLeft
                 // stay exact complements.
-                System.Byte t = ( System.Byte )( !value ? 1 : 0 );
-                SetRouteFlag( 4096, t != 0 );
+                SetRouteFlag( KRouteDriveOnLeftFlag, !value );
             }
         }
         
@@ -435,7 +433,7 @@ namespace BriroTor
             System.UInt32 t = m_value;
             System.GC.KeepAlive( this );
             System.Int32 by;
-            if ( ( t & 3 ) == 0 )
+            if ( ( t & KDiscriminatorMask ) == KDiscriminatorNonRoute )
             {
                 by = 0;
             }
@@ -446,7 +444,7 @@ namespace BriroTor
             System.Int32 @as;
             // Only a route kind with bit 11 set is changed; any other word is written back
             // unchanged.
-            if ( ( System.Byte )by != 0 && ( t & 2048 ) != 0 )
+            if ( by != 0 && ( t & KRouteOneWayFlag ) != 0 )
             {
                 @as = 1;
             }
@@ -454,11 +452,11 @@ namespace BriroTor
             {
                 @as = 0;
             }
-            if ( ( System.Byte )@as != 0 )
+            if ( @as != 0 )
             {
                 // XOR with bit 26 switches between OneWayForward and OneWayBackward, and a second
                 // call restores the original.
-                t = t ^ 67108864;
+                t = t ^ KRouteAccessWrongWayFlag;
             }
             m_value = t;
         }
@@ -472,7 +470,7 @@ namespace BriroTor
                 System.UInt32 @as = m_value;
                 System.GC.KeepAlive( this );
                 System.Int32 by;
-                if ( ( @as & 3 ) == 0 )
+                if ( ( @as & KDiscriminatorMask ) == KDiscriminatorNonRoute )
                 {
                     by = 0;
                 }
@@ -481,7 +479,7 @@ namespace BriroTor
                     by = 1;
                 }
                 // Roundabout is bit 13 and is reported only on route kinds.
-                if ( ( System.Byte )by != 0 && ( @as & 8192 ) != 0 )
+                if ( by != 0 && ( @as & KRouteRoundaboutFlag ) != 0 )
                 {
                     t = 1;
                 }
@@ -490,12 +488,12 @@ namespace BriroTor
                     t = 0;
                 }
                 System.GC.KeepAlive( this );
-                return ( System.Byte )t != 0;
+                return t != 0;
             }
             [param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             set
             {
-                SetRouteFlag( 8192, value );
+                SetRouteFlag( KRouteRoundaboutFlag, value );
             }
         }
         
@@ -508,7 +506,7 @@ namespace BriroTor
                 System.UInt32 @as = m_value;
                 System.GC.KeepAlive( this );
                 System.Int32 by;
-                if ( ( @as & 3 ) == 0 )
+                if ( ( @as & KDiscriminatorMask ) == KDiscriminatorNonRoute )
                 {
                     by = 0;
                 }
@@ -517,7 +515,7 @@ namespace BriroTor
                     by = 1;
                 }
                 // Toll is bit 14 and is reported only on route kinds.
-                if ( ( System.Byte )by != 0 && ( @as & 16384 ) != 0 )
+                if ( by != 0 && ( @as & KRouteTollFlag ) != 0 )
                 {
                     t = 1;
                 }
@@ -526,12 +524,12 @@ namespace BriroTor
                     t = 0;
                 }
                 System.GC.KeepAlive( this );
-                return ( System.Byte )t != 0;
+                return t != 0;
             }
             [param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             set
             {
-                SetRouteFlag( 16384, value );
+                SetRouteFlag( KRouteTollFlag, value );
             }
         }
         
@@ -544,7 +542,7 @@ namespace BriroTor
                 System.UInt32 @as = m_value;
                 System.GC.KeepAlive( this );
                 System.Int32 by;
-                if ( ( @as & 3 ) == 0 )
+                if ( ( @as & KDiscriminatorMask ) == KDiscriminatorNonRoute )
                 {
                     by = 0;
                 }
@@ -554,7 +552,7 @@ namespace BriroTor
                 }
                 // Reads bit 26 directly, the same bit that decides between forward and backward on
                 // a one-way route.
-                if ( ( System.Byte )by != 0 && ( @as & 67108864 ) != 0 )
+                if ( by != 0 && ( @as & KRouteAccessWrongWayFlag ) != 0 )
                 {
                     t = 1;
                 }
@@ -563,12 +561,12 @@ namespace BriroTor
                     t = 0;
                 }
                 System.GC.KeepAlive( this );
-                return ( System.Byte )t != 0;
+                return t != 0;
             }
             [param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             set
             {
-                SetRouteFlag( 67108864, value );
+                SetRouteFlag( KRouteAccessWrongWayFlag, value );
             }
         }
         
@@ -579,7 +577,7 @@ namespace BriroTor
                 System.UInt32 t = m_value;
                 System.GC.KeepAlive( this );
                 System.Int32 @as;
-                if ( ( t & 3 ) == 0 )
+                if ( ( t & KDiscriminatorMask ) == KDiscriminatorNonRoute )
                 {
                     @as = 0;
                 }
@@ -590,7 +588,7 @@ namespace BriroTor
                 // Bits 15-22 give a speed limit of 0-255, and non-routes read as 0; a route word
                 // with 50 << 15 added reads 50.
                 System.UInt32 by;
-                if ( ( System.Byte )@as == 1 )
+                if ( @as == 1 )
                 {
                     by = t >> 15 & 255;
                 }
@@ -616,7 +614,7 @@ namespace BriroTor
                 System.UInt32 t = m_value;
                 System.GC.KeepAlive( this );
                 System.Int32 @as;
-                if ( ( t & 3 ) == 0 )
+                if ( ( t & KDiscriminatorMask ) == KDiscriminatorNonRoute )
                 {
                     @as = 0;
                 }
@@ -627,7 +625,7 @@ namespace BriroTor
                 // Bits 23-25 give 0-7. Bit 25 is also KRouteGradientDirectionFlag, so the values
                 // 4-7 are those with the direction flag set.
                 System.UInt32 by;
-                if ( ( System.Byte )@as == 1 )
+                if ( @as == 1 )
                 {
                     by = t >> 23 & 7;
                 }
@@ -658,10 +656,9 @@ namespace BriroTor
             {
                 @as = 0;
             }
-            System.Int32 t = @as;
-            // The value is either the whole mask 1879048192 or 0, with shift 0, so only bits 28-30
-            // change and pedestrian access is left alone.
-            SetField( true, 1879048192, 0, t );
+            // The value is either the whole mask KRouteAccessVehicle or 0, with shift 0, so only bits
+            // 28-30 change and pedestrian access is left alone.
+            SetField( true, KRouteAccessVehicle, 0, @as );
         }
         
         public System.Boolean PedestrianAccess
@@ -673,7 +670,7 @@ namespace BriroTor
                 System.UInt32 @as = m_value;
                 System.GC.KeepAlive( this );
                 System.Int32 by;
-                if ( ( @as & 3 ) == 0 )
+                if ( ( @as & KDiscriminatorMask ) == KDiscriminatorNonRoute )
                 {
                     by = 0;
                 }
@@ -683,7 +680,7 @@ namespace BriroTor
                 }
                 // Access is granted when bit 27 is clear; non-routes also report true because the
                 // flag test fails on them.
-                if ( ( System.Byte )by != 0 && ( @as & 134217728 ) != 0 )
+                if ( by != 0 && ( @as & KRouteAccessPedestrianFlag ) != 0 )
                 {
                     t = 1;
                 }
@@ -691,16 +688,15 @@ namespace BriroTor
                 {
                     t = 0;
                 }
-                System.Boolean @do = ( System.Byte )t == 0;
+                System.Boolean @do = t == 0;
                 System.GC.KeepAlive( this );
-                return ( System.Byte )( @do ? 1 : 0 ) != 0;
+                return @do;
             }
             [param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             set
             {
                 // Stores the inverse, so granting pedestrian access clears bit 27.
-                System.Byte t = ( System.Byte )( !value ? 1 : 0 );
-                SetRouteFlag( 134217728, t != 0 );
+                SetRouteFlag( KRouteAccessPedestrianFlag, !value );
             }
         }
         
@@ -713,7 +709,7 @@ namespace BriroTor
                 System.UInt32 @as = m_value;
                 System.GC.KeepAlive( this );
                 System.Int32 by;
-                if ( ( @as & 3 ) == 0 )
+                if ( ( @as & KDiscriminatorMask ) == KDiscriminatorNonRoute )
                 {
                     by = 0;
                 }
@@ -722,7 +718,7 @@ namespace BriroTor
                     by = 1;
                 }
                 // Cycle access is the inverse of bit 28; non-routes report true.
-                if ( ( System.Byte )by != 0 && ( @as & 268435456 ) != 0 )
+                if ( by != 0 && ( @as & KRouteAccessCycleFlag ) != 0 )
                 {
                     t = 1;
                 }
@@ -730,15 +726,14 @@ namespace BriroTor
                 {
                     t = 0;
                 }
-                System.Boolean @do = ( System.Byte )t == 0;
+                System.Boolean @do = t == 0;
                 System.GC.KeepAlive( this );
-                return ( System.Byte )( @do ? 1 : 0 ) != 0;
+                return @do;
             }
             [param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             set
             {
-                System.Byte t = ( System.Byte )( !value ? 1 : 0 );
-                SetRouteFlag( 268435456, t != 0 );
+                SetRouteFlag( KRouteAccessCycleFlag, !value );
             }
         }
         
@@ -751,7 +746,7 @@ namespace BriroTor
                 System.UInt32 @as = m_value;
                 System.GC.KeepAlive( this );
                 System.Int32 by;
-                if ( ( @as & 3 ) == 0 )
+                if ( ( @as & KDiscriminatorMask ) == KDiscriminatorNonRoute )
                 {
                     by = 0;
                 }
@@ -760,7 +755,7 @@ namespace BriroTor
                     by = 1;
                 }
                 // Motor vehicle access is the inverse of bit 29; non-routes report true.
-                if ( ( System.Byte )by != 0 && ( @as & 536870912 ) != 0 )
+                if ( by != 0 && ( @as & KRouteAccessMotorVehicleFlag ) != 0 )
                 {
                     t = 1;
                 }
@@ -768,15 +763,14 @@ namespace BriroTor
                 {
                     t = 0;
                 }
-                System.Boolean @do = ( System.Byte )t == 0;
+                System.Boolean @do = t == 0;
                 System.GC.KeepAlive( this );
-                return ( System.Byte )( @do ? 1 : 0 ) != 0;
+                return @do;
             }
             [param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             set
             {
-                System.Byte t = ( System.Byte )( !value ? 1 : 0 );
-                SetRouteFlag( 536870912, t != 0 );
+                SetRouteFlag( KRouteAccessMotorVehicleFlag, !value );
             }
         }
         
@@ -789,7 +783,7 @@ namespace BriroTor
                 System.UInt32 @as = m_value;
                 System.GC.KeepAlive( this );
                 System.Int32 by;
-                if ( ( @as & 3 ) == 0 )
+                if ( ( @as & KDiscriminatorMask ) == KDiscriminatorNonRoute )
                 {
                     by = 0;
                 }
@@ -798,7 +792,7 @@ namespace BriroTor
                     by = 1;
                 }
                 // Emergency vehicle access is the inverse of bit 30; non-routes report true.
-                if ( ( System.Byte )by != 0 && ( @as & 1073741824 ) != 0 )
+                if ( by != 0 && ( @as & KRouteAccessEmergencyVehicleFlag ) != 0 )
                 {
                     t = 1;
                 }
@@ -806,15 +800,14 @@ namespace BriroTor
                 {
                     t = 0;
                 }
-                System.Boolean @do = ( System.Byte )t == 0;
+                System.Boolean @do = t == 0;
                 System.GC.KeepAlive( this );
-                return ( System.Byte )( @do ? 1 : 0 ) != 0;
+                return @do;
             }
             [param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             set
             {
-                System.Byte t = ( System.Byte )( !value ? 1 : 0 );
-                SetRouteFlag( 1073741824, t != 0 );
+                SetRouteFlag( KRouteAccessEmergencyVehicleFlag, !value );
             }
         }
         
@@ -827,7 +820,7 @@ namespace BriroTor
                 System.UInt32 @as = m_value;
                 System.GC.KeepAlive( this );
                 System.Int32 by;
-                if ( ( @as & 3 ) == 0 )
+                if ( ( @as & KDiscriminatorMask ) == KDiscriminatorNonRoute )
                 {
                     by = 0;
                 }
@@ -837,7 +830,7 @@ namespace BriroTor
                 }
                 // Unlike the other access properties, this reports bit 31 as it is, not inverted,
                 // and is false on non-routes.
-                if ( ( System.Byte )by != 0 && ( @as & 2147483648 ) != 0 )
+                if ( by != 0 && ( @as & 2147483648 ) != 0 )
                 {
                     t = 1;
                 }
@@ -846,7 +839,7 @@ namespace BriroTor
                     t = 0;
                 }
                 System.GC.KeepAlive( this );
-                return ( System.Byte )t != 0;
+                return t != 0;
             }
             [param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             set
@@ -863,7 +856,7 @@ namespace BriroTor
                 System.UInt32 t = m_value;
                 System.GC.KeepAlive( this );
                 System.Int32 @as;
-                if ( ( t & 3 ) == 0 )
+                if ( ( t & KDiscriminatorMask ) == KDiscriminatorNonRoute )
                 {
                     @as = 0;
                 }
@@ -875,16 +868,16 @@ namespace BriroTor
                 // Private needs all of bits 27-29 set, so pedestrian, cycle and motor access are
                 // all restricted. A route with only two of them set is not private, and the
                 // emergency bit plays no part.
-                if ( ( System.Byte )@as != 0 )
+                if ( @as != 0 )
                 {
-                    by = ( t & 939524096 ) == 939524096;
+                    by = ( t & KRouteAccessNormal ) == KRouteAccessNormal;
                 }
                 else
                 {
                     by = false;
                 }
                 System.GC.KeepAlive( this );
-                return ( System.Byte )( by ? 1 : 0 ) != 0;
+                return by;
             }
         }
         
@@ -895,7 +888,7 @@ namespace BriroTor
                 System.UInt32 t = m_value;
                 System.GC.KeepAlive( this );
                 System.Int32 @as;
-                if ( ( t & 3 ) == 0 )
+                if ( ( t & KDiscriminatorMask ) == KDiscriminatorNonRoute )
                 {
                     @as = 0;
                 }
@@ -907,7 +900,7 @@ namespace BriroTor
                 // SubType is the whole top of the word from bit 21, 0-2047, read only on
                 // non-routes; on route kinds those bits hold gradient and access, so routes read
                 // as 0.
-                if ( ( System.Byte )@as == 0 )
+                if ( @as == 0 )
                 {
                     by = t >> 21;
                 }
@@ -951,7 +944,7 @@ namespace BriroTor
         
         /// <summary>
         /// Fills the internal layout constants once, before the class is first used; the values
-        /// match the literals in the property bodies.
+        /// match the shifts written as literals in the property bodies.
         /// </summary>
         static FeatureInfo()
         {
