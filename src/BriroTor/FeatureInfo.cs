@@ -919,27 +919,27 @@ namespace BriroTor
         }
         
         /// <summary>
-        /// Writes the packed word into the first four bytes of the native FeatureInfo at t and
-        /// returns t, so the native side gets exactly the managed bits.
+        /// Writes the packed word into the first four bytes of the native FeatureInfo at aNative
+        /// and returns aNative, so the native side gets exactly the managed bits.
         /// </summary>
         [System.Runtime.CompilerServices.SpecialName]
-        internal unsafe ValmeVex.FeatureInfo* op_Implicit(ValmeVex.FeatureInfo* t)
+        internal unsafe ValmeVex.FeatureInfo* op_Implicit(ValmeVex.FeatureInfo* aNative)
         {
-            *( System.Int32* )t = 2048;
-            *( System.Int32* )t = ( System.Int32 )m_value;
+            *( System.Int32* )aNative = 2048;
+            *( System.Int32* )aNative = ( System.Int32 )m_value;
             System.GC.KeepAlive( this );
-            return t;
+            return aNative;
         }
         
         /// <summary>
         /// Makes the same copy as the implicit conversion, but as a named method.
         /// </summary>
-        internal unsafe ValmeVex.FeatureInfo* F(ValmeVex.FeatureInfo* t)
+        internal unsafe ValmeVex.FeatureInfo* ToNative(ValmeVex.FeatureInfo* aNative)
         {
-            *( System.Int32* )t = 2048;
-            *( System.Int32* )t = ( System.Int32 )m_value;
+            *( System.Int32* )aNative = 2048;
+            *( System.Int32* )aNative = ( System.Int32 )m_value;
             System.GC.KeepAlive( this );
-            return t;
+            return aNative;
         }
         
         /// <summary>

@@ -57,25 +57,25 @@ namespace BriroTor
         /// </summary>
         internal unsafe void Set(ValmeVex.Turn* aTurn)
         {
-            byte* t = (byte*)aTurn;
-            m_type = (TurnType)(*(int*)t);
-            m_continue = t[4] != 0;
-            m_roundabout_state = (RoundaboutState)(*(int*)(t + 8));
-            m_exit_number = *(int*)(t + 12);
-            m_turn_angle = *(double*)(t + 16);
-            m_distance = *(double*)(t + 24);
-            m_time = *(double*)(t + 32);
-            m_from = Marshal.PtrToStringUni(*(IntPtr*)(t + 40));
-            m_from_ref = Marshal.PtrToStringUni(*(IntPtr*)(t + 48));
+            byte* turn = (byte*)aTurn;
+            m_type = (TurnType)(*(int*)turn);
+            m_continue = turn[4] != 0;
+            m_roundabout_state = (RoundaboutState)(*(int*)(turn + 8));
+            m_exit_number = *(int*)(turn + 12);
+            m_turn_angle = *(double*)(turn + 16);
+            m_distance = *(double*)(turn + 24);
+            m_time = *(double*)(turn + 32);
+            m_from = Marshal.PtrToStringUni(*(IntPtr*)(turn + 40));
+            m_from_ref = Marshal.PtrToStringUni(*(IntPtr*)(turn + 48));
             m_from_route_info = new FeatureInfo();
-            m_from_route_info.m_value = *(uint*)(t + 56);
+            m_from_route_info.m_value = *(uint*)(turn + 56);
             m_to_route_info = new FeatureInfo();
-            m_to_route_info.m_value = *(uint*)(t + 60);
-            m_to = Marshal.PtrToStringUni(*(IntPtr*)(t + 64));
-            m_to_ref = Marshal.PtrToStringUni(*(IntPtr*)(t + 72));
-            m_destination = Marshal.PtrToStringUni(*(IntPtr*)(t + 80));
-            m_instructions = Marshal.PtrToStringUni(*(IntPtr*)(t + 88));
-            m_index = *(int*)(t + 96);
+            m_to_route_info.m_value = *(uint*)(turn + 60);
+            m_to = Marshal.PtrToStringUni(*(IntPtr*)(turn + 64));
+            m_to_ref = Marshal.PtrToStringUni(*(IntPtr*)(turn + 72));
+            m_destination = Marshal.PtrToStringUni(*(IntPtr*)(turn + 80));
+            m_instructions = Marshal.PtrToStringUni(*(IntPtr*)(turn + 88));
+            m_index = *(int*)(turn + 96);
         }
 
         public TurnType Type
