@@ -1,9 +1,8 @@
 /*
- * STAND-IN: the C++ runtime parts of the module's start-up half of Module1
- * (src/Module1.cs), and the runtime's new and delete, which the repository does
- * not have. A small working replacement: the module initializer below runs the start-up once when
- * the assembly loads; the exit lists are real unmanaged blocks and the global lock is a real
- * object behind a GC handle.
+ * STAND-IN: the C++ runtime parts of the module's start-up half of Module1 (src/Module1.cs), and
+ * the runtime's new and delete, which the repository does not have. A small working replacement:
+ * the module initializer below runs the start-up once when the assembly loads; the exit lists are
+ * real unmanaged blocks and the global lock is a real object behind a GC handle.
  */
 using System;
 using System.Runtime.CompilerServices;
