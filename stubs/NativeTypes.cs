@@ -57,8 +57,8 @@ namespace ValmeVex
     }
 
     /// <summary>
-    /// A route (16 bytes): Address is the address of the route's own block, laid out as described in
-    /// Router.cs, with the route's profile 192 bytes in.
+    /// A route (16 bytes): Address is the address of the route's own block, laid out as described
+    /// in Router.cs, with the route's profile 192 bytes in.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Size = 16)]
     internal unsafe struct Route

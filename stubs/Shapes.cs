@@ -1,7 +1,7 @@
 /*
  * STAND-IN: the native map engine's geometry, which the repository does not have. Geometries are
- * real unmanaged blocks laid out as ValmeVex.Geometry (NativeTypes.cs); the tests against map objects
- * are real point-in-polygon and segment-crossing tests, and distances are great-circle ones.
+ * real unmanaged blocks laid out as ValmeVex.Geometry (NativeTypes.cs); the tests against map
+ * objects are real point-in-polygon and segment-crossing tests, and distances are great-circle ones.
  */
 using System;
 using System.Collections.Generic;
